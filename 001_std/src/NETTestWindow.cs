@@ -134,7 +134,6 @@ namespace talveVel
             m_pNATIVEFUNCWRAPPER = null;
             Dock = System.Windows.Forms.DockStyle.Fill;
             AutoScroll = false;
-            Dock = System.Windows.Forms.DockStyle.None;
             m_webView = new Microsoft.Web.WebView2.WinForms.WebView2();
             m_webView.Dock = System.Windows.Forms.DockStyle.Fill;
             Controls.Add(m_webView);
