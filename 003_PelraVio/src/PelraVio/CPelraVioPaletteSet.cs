@@ -17,6 +17,13 @@ namespace PelraVio
         private CPelraVioPaletteTab m_SolarPaletteTab;
         private bool m_fLastVisible;
 
+        public CPelraVioPaletteSet()
+        {
+            m_SolarPaletteTab = new CPelraVioPaletteTab();
+            Add(nameof(CPelraVioPaletteTab), m_SolarPaletteTab);
+            StateChanged += PaletteSetStateEventHandler;
+        }
+
         private void ReleaseManagedResources()
         {
         }

@@ -6,7 +6,7 @@ namespace gbsLib
     /// </summary>
     class gbsDataPUM_EX
     {
-        public enumYesNo Choice;
+        public enumYesNo _DPP_WAHL;
         public string _POSITION;
         public string _SC_Raum_ID;
         public string _BEZEICHNUNG;
@@ -14,18 +14,18 @@ namespace gbsLib
         public string _KATALOG;
         public string _NAME;
         public string path;
-        public double CalculatedDpp;
+        public double _DPP_BER;
         public double _DPP_EINGABE;
-        public double QdpValue;
+        public double _QDP;
         public double _MASS;
 
         public gbsDataPUM_EX()
         {
             // Defaults to yes so the pressure choice is set even when the plan gives none.
-            Choice = enumYesNo.yes;
-            CalculatedDpp = 0;
+            _DPP_WAHL = enumYesNo.Yes;
+            _DPP_BER = 0;
             _DPP_EINGABE = 0;
-            QdpValue = 0;
+            _QDP = 0;
             _MASS = 0;
         }
 

@@ -25,10 +25,11 @@ namespace gbsLib
                 base.RoomNum = _safeAssign(data._SC_Raum_ID);
                 base.RoomDesc = _safeAssign(data._BEZEICHNUNG);
                 base.Comment = _safeAssign(data._BEMERKUNG);
-                base.Dpp_ber = data.CalculatedDpp;
+                base.Dpp_ber = data._DPP_BER;
                 base.Dpp_eingabe = data._DPP_EINGABE;
-                base.Qdp = data.QdpValue;
-                base.Dpp_wahl = data.Choice;
+                base.Qdp = data._QDP;
+                base.Dpp_wahl = data._DPP_WAHL;
+                base.Mass = data._MASS;
                 // Null or empty texts become empty strings so later text handling never meets
                 // null.
                 PathStamm = _safeAssign(data.path);

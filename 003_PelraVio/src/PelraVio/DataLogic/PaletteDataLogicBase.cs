@@ -76,6 +76,15 @@ namespace PelraVio.DataLogic
         #endregion
 
         /// <summary>
+        /// The user edited the attribute: it no longer varies (nor does the rest of its group), so
+        /// its value is written back.
+        /// </summary>
+        public bool OnDataChanged(string _strAttrName)
+        {
+            return SetVarying(_strAttrName, false);
+        }
+
+        /// <summary>
         /// A null or empty key changes nothing and returns false. A key naming a group with a
         /// sub-key list marks each sub-key instead of the key itself; an empty list marks nothing
         /// yet still returns true.

@@ -11,6 +11,11 @@ namespace PelraVio.DataLogic
     /// </summary>
     internal class PumpHiExXdataLoader : XdataLoaderBase
     {
+        public PumpHiExXdataLoader(CPelraVioPaletteTab _pView)
+            : base(_pView, new DataTransfer.Tables.TransferTable_PUM(gbsPropertyType.gbsBindings))
+        {
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetXdataProperties(XdataProperties _xdProps)
         {

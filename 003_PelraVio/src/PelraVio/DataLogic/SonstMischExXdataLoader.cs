@@ -11,6 +11,11 @@ namespace PelraVio.DataLogic
     /// </summary>
     internal class SonstMischExXdataLoader : XdataLoaderBase
     {
+        public SonstMischExXdataLoader(CPelraVioPaletteTab _pView)
+            : base(_pView, new DataTransfer.Tables.TransferTable_SONST_MISCH(gbsPropertyType.gbsBindings))
+        {
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetXdataProperties(XdataProperties _xdProps)
         {

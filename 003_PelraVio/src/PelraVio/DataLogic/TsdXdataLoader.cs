@@ -12,6 +12,11 @@ namespace PelraVio.DataLogic
     /// </summary>
     internal class TsdXdataLoader : XdataLoaderBase
     {
+        public TsdXdataLoader(CPelraVioPaletteTab _pView)
+            : base(_pView, new DataTransfer.Tables.TransferTable_TSD(gbsPropertyType.gbsBindings))
+        {
+        }
+
         /// <summary>
         /// Marshals the result as a one-byte bool for unmanaged callers.
         /// </summary>

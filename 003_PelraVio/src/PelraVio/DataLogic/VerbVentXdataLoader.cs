@@ -12,6 +12,11 @@ namespace PelraVio.DataLogic
     /// </summary>
     internal class VerbVentXdataLoader : XdataLoaderBase
     {
+        public VerbVentXdataLoader(CPelraVioPaletteTab _pView)
+            : base(_pView, new DataTransfer.Tables.TransferTable_VERB_VENT(gbsPropertyType.gbsBindings))
+        {
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetXdataProperties(XdataProperties _xdProps)
         {

@@ -11,6 +11,11 @@ namespace PelraVio.DataLogic
     /// </summary>
     internal class VertVerteilHiXdataLoader : XdataLoaderBase
     {
+        public VertVerteilHiXdataLoader(CPelraVioPaletteTab _pView)
+            : base(_pView, new DataTransfer.Tables.TransferTable_VERT_VERTEIL(gbsPropertyType.gbsBindings))
+        {
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetXdataProperties(XdataProperties _xdProps)
         {

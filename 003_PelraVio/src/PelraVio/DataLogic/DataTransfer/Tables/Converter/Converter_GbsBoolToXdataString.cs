@@ -52,7 +52,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables.Converter
 				{
 					// Convert.ToInt32 rounds, so 0.4 gives "0" while 2.6 and true give "1". A
 					// value that cannot be converted is logged and written as "0".
-					nFlag = Convert.ToInt32(_dynValue);
+					nFlag = System.Convert.ToInt32(_dynValue);
 				}
 				catch (Exception ex)
 				{
