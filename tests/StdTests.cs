@@ -120,6 +120,15 @@ namespace Tests
         }
 
         [Fact]
+        public void TextsPassedToThePageAreEscapedForSingleQuotes()
+        {
+            System.Reflection.MethodInfo escape = typeof(_PITThreeDfinditNativeAPI).GetMethod("EscapeJsString", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+
+            Assert.Equal("a\\'b\\\\c\\n", escape.Invoke(null, new object[] { "a'b\\c\n" }));
+            Assert.Null(escape.Invoke(null, new object[] { null }));
+        }
+
+        [Fact]
         public void ResourceManagerLoadsTheShippedResource()
         {
             Assert.Null(CLordaLiaResourceMgr.GetString("any"));
