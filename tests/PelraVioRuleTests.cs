@@ -70,6 +70,8 @@ namespace Tests
             int iTW = CPelraVioGlobals.GetPageFlags(new[] { gbsLib.gbsPropertyType.TW });
 
             Assert.Equal(0, CPelraVioGlobals.GetPageFlags(new[] { gbsLib.gbsPropertyType.NONE }));
+            Assert.NotEqual(0, iHI);
+            Assert.NotEqual(0, iTW);
             Assert.Equal(0, iHI & iTW);
             Assert.Equal(iHI | iTW, CPelraVioGlobals.GetPageFlags(new[] { gbsLib.gbsPropertyType.TW, gbsLib.gbsPropertyType.NONE, gbsLib.gbsPropertyType.HI }));
         }
