@@ -107,11 +107,14 @@ namespace Tests
                 page.SelectedGridItem = Palette.Item(page, "Zeta");
                 loseFocus.Invoke(page, new object[] { EventArgs.Empty });
                 Assert.Equal(1, iCalls);
+                Palette.Item(page, "Zeta").PropertyDescriptor.SetValue(page.SelectedObject, 1.25);
+                loseFocus.Invoke(page, new object[] { EventArgs.Empty });
+                Assert.Equal(2, iCalls);
 
                 page.SelectedGridItem = Palette.Item(page, "Catalog");
                 loseFocus.Invoke(page, new object[] { EventArgs.Empty });
                 loseFocus.Invoke(page, new object[] { EventArgs.Empty });
-                Assert.Equal(3, iCalls);
+                Assert.Equal(4, iCalls);
             }
         }
 
