@@ -17,6 +17,11 @@ namespace PelraVio.DataLogic
         /// </summary>
         protected dynamic m_gbsData;
 
+        /// <summary>
+        /// The master-data paths, read once per wrapper for both the record and its bindings.
+        /// </summary>
+        private readonly GbsPathes m_gbsPathes = new GbsPathes();
+
         protected XdataLoaderBase(CPelraVioPaletteTab _pView, TransferTable_Base _ttBase)
             : base(_pView)
         {
@@ -37,7 +42,7 @@ namespace PelraVio.DataLogic
 
             FieldInfo fiPath = _gbsData.GetType().GetField("path");
             if (fiPath != null)
-                fiPath.SetValue(_gbsData, new GbsPathes().MasterDataPath());
+                fiPath.SetValue(_gbsData, m_gbsPathes.MasterDataPath());
             return true;
         }
 
@@ -48,9 +53,8 @@ namespace PelraVio.DataLogic
         /// </summary>
         protected void AssignBindingsPathes(gbsProperties _gbsBindings)
         {
-            GbsPathes gbsPathes = new GbsPathes();
-            _gbsBindings.PathStamm = gbsPathes.MasterDataPath();
-            if (!gbsPathes.IsValid())
+            _gbsBindings.PathStamm = m_gbsPathes.MasterDataPath();
+            if (!m_gbsPathes.IsValid())
                 _gbsBindings.OK = false;
         }
 
