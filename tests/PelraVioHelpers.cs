@@ -166,6 +166,9 @@ namespace Tests
             GridItem item = Item(_grid, _strPath);
             _grid.SelectedGridItem = item;
             object owner = item.Parent.PropertyDescriptor != null ? item.Parent.Value : _grid.SelectedObject;
+            // Typed text goes through the property's converter, as in the grid.
+            if (_value is string && item.PropertyDescriptor.PropertyType != typeof(string))
+                _value = item.PropertyDescriptor.Converter.ConvertFromInvariantString((string)_value);
             item.PropertyDescriptor.SetValue(owner, _value);
             _grid.SelectedGridItem = item.Parent.GridItems.Cast<GridItem>().First(other => other != item);
         }

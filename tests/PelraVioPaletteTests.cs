@@ -22,7 +22,7 @@ namespace Tests
 
         public static IEnumerable<object[]> SiKinds()
         {
-            yield return new object[] { "TSD", "L_GEZEICHNET", "DisplayLength", 99.5, new object[]
+            yield return new object[] { "TSD", "DN_ROHRBEZ", "Width", "22x1", new object[]
             {
                 "KATREI_ROHR_KEY", "R1", "KATREI_ROHR_REIHE", "1", "KATREI_ROHR_FEST", "0", "L_GEZEICHNET", 12.5,
                 "DN_ROHR", 20.0, "DN_ROHRBEZ", "DN 20", "LEITUNGSART", "2", "DAEMM_VORH", "1", "KATREI_DAEMM_KEY", "D1",
@@ -46,7 +46,7 @@ namespace Tests
                 "VPUNKT_DURCHGANG", 5.5, "ANT_DURCHGANG", 6.5, "VPUNKT_RING", 7.5, "DP_RING", 8.5, "REYNOLD_RING", 9.5,
                 "STROMZUSTAND", "1", "POSITION", "P", "RAUM_BEZ", "R", "BEMERKUNG", "C", "BEZ", "B"
             } };
-            yield return new object[] { "FORM", "BEMERKUNG", "Comment", "edited", new object[]
+            yield return new object[] { "FORM", "BEZ", "Name", "60 deg", new object[]
             {
                 "KATALOG", "K", "KATREI_KEY", "F1", "KATREI_FEST", "1", "BEMERKUNG", "C", "BEZ", "B"
             } };

@@ -103,6 +103,21 @@ namespace Tests
                 Assert.Equal(new[] { Palette.Value(0.0) }, read["THETA_U"]);
             }
         }
+
+        [Theory]
+        [InlineData("m_mapPropertiesTSD_SI")]
+        [InlineData("m_mapPropertiesVERT_STROM_SI")]
+        public void InsulatedElementsWithDifferentInsulationKeepTheirOwn(string _strField)
+        {
+            using (CPelraVioPaletteSet palette = new CPelraVioPaletteSet())
+            {
+                palette.SetProperties(Palette.Maps(_strField, Palette.Map("DAEMM_VORH", "1", "KATREI_DAEMM_KEY", new object[] { "MW-20", "PE-9" }, "KATREI_DAEMM_FEST", "1")), false);
+
+                PropertyMap read = Palette.Read(palette, _strField);
+                Assert.False(read.ContainsKey("KATREI_DAEMM_KEY"));
+                Assert.False(read.ContainsKey("KATREI_DAEMM_FEST"));
+            }
+        }
     }
 
     [Collection("MasterData")]

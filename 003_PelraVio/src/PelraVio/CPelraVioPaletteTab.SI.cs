@@ -22,6 +22,9 @@ namespace PelraVio
             props.Width = StringValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DN_ROHRBEZ);
             props.PipeType = (gbsLib.Leitungsart)IntValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_LEITUNGSART, (int)gbsLib.Leitungsart.Varying);
             props.InsYesNo = (gbsLib.enumYesNo)IntValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_VORH, (int)gbsLib.enumYesNo.Varying);
+            // Differing insulation keys make the insulation varying, so the reader writes none of them.
+            if (AnyVarying(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_REIHE, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST))
+                props.InsYesNo = gbsLib.enumYesNo.Varying;
             props.InsCode = StringValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY);
             props.InsSeries = BoolValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_REIHE);
             props.InsDN = BoolValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST);
@@ -128,6 +131,9 @@ namespace PelraVio
             props.DN = BoolValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST);
             props.DisplayWidth = DoubleValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DN_STROM);
             props.InsYesNo = (gbsLib.enumYesNo)IntValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_VORH, (int)gbsLib.enumYesNo.Varying);
+            // Differing insulation keys make the insulation varying, so the reader writes none of them.
+            if (AnyVarying(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_KATALOG, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_NAME, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_WIDTH))
+                props.InsYesNo = gbsLib.enumYesNo.Varying;
             props.InsCode = StringValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY);
             props.InsDN = BoolValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST);
             props.InsCatalog = StringValueOf(_dicProperties, CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_KATALOG);
@@ -204,7 +210,12 @@ namespace PelraVio
         /// </summary>
         private void MarkVarying(PropertyMap _dicProperties, string _strVaryingKey, params string[] _arrAttrNames)
         {
-            m_dicVarying[_strVaryingKey] = _arrAttrNames.Any(strAttrName => IsAttributeVarying(_dicProperties, strAttrName));
+            m_dicVarying[_strVaryingKey] = AnyVarying(_dicProperties, _arrAttrNames);
+        }
+
+        private bool AnyVarying(PropertyMap _dicProperties, params string[] _arrAttrNames)
+        {
+            return _arrAttrNames.Any(strAttrName => IsAttributeVarying(_dicProperties, strAttrName));
         }
 
         private bool BoolValueOf(PropertyMap _dicProperties, string _strAttrName)

@@ -1086,7 +1086,8 @@ namespace PelraVio
                     string strName = _gridItem.PropertyDescriptor.Name;
                     string strVaryingKey = strName;
                     // Name, Catalog and Width are one catalog key and share the "_varKeys" mark.
-                    // The Ins* fields share "_varInsKeys" in the same way.
+                    // The Ins* fields share "_varInsKeys" in the same way. An edit also clears
+                    // the item's own mark, which Width and Name carry on some pages.
                     if (strName == "Name" || strName == "Catalog" || strName == "Width")
                         strVaryingKey = "_varKeys";
                     else if (strName == "InsName" || strName == "InsCatalog" || strName == "InsWidth")
@@ -1096,6 +1097,8 @@ namespace PelraVio
                     // for attributes that were never marked.
                     if (IsGridValueVarying(strVaryingKey))
                         m_dicVarying[strVaryingKey] = false;
+                    if (IsGridValueVarying(strName))
+                        m_dicVarying[strName] = false;
                 }
             }
 
