@@ -129,9 +129,9 @@ namespace talveVel
         public CLordaLiaPaletteSetCLR()
         {
             m_ctrl3dFindItWebControl = new CLordaLiaControlCLR("https://www.3dfindit.com/?webview=WEBVIEW2");
-            Add(nameof(CLordaLiaControlCLR), m_ctrl3dFindItWebControl);
-            StateChanged += PaletteSetStateEventHandler;
-            SizeChanged += PaletteSetSizeEventHandler;
+            Add("CLordaLiaControlCLR", m_ctrl3dFindItWebControl);
+            StateChanged += new System.EventHandler<Autodesk.AutoCAD.Windows.PaletteSetStateEventArgs>(PaletteSetStateEventHandler);
+            SizeChanged += new System.EventHandler<Autodesk.AutoCAD.Windows.PaletteSetSizeEventArgs>(PaletteSetSizeEventHandler);
         }
     }
 }

@@ -56,7 +56,8 @@ namespace gbsLib
         public bool InsSeries { get; set; }
 
         /// <summary>
-        /// The insulation is fixed by its element and is not written back.
+        /// When true, the reader writes empty insulation values (and 0 for THETA_U), which clears
+        /// the stored insulation, as insulation set to No does.
         /// </summary>
         [Browsable(false)]
         public bool InsFixed { get; set; }

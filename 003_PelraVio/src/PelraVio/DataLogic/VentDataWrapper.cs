@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
 using gbsLib;
 using PelraVio.DataLogic.DataTransfer.Tables;
 using PelraVio.Xdata;
@@ -14,18 +17,33 @@ namespace PelraVio.DataLogic
         {
         }
 
+        [return: MarshalAs(UnmanagedType.U1)]
         public override bool SetXdataProperties(XdataProperties _xdProps)
         {
             m_gbsData = new gbsDataVENT_HI();
-            // A count of zero means nothing was loaded, so no bindings are built.
-            if (DataTransfer.DataTransfer.LoadXdataIntoVentHi(m_gbsData, _VaryingDict, _TransferTable, _xdProps) > 0
-                && FinishGbsData(m_gbsData, _xdProps))
+            // A count of zero means nothing was loaded, so the record is not finished and no
+            // bindings are built.
+            if (DataTransfer.DataTransfer.LoadXdataIntoVentHi(m_gbsData, _VaryingDict, _TransferTable, _xdProps) > 0)
             {
-                GbsBindings = new gbsPropertiesVENT(m_gbsData);
-                AssignBindingsPathes(GbsBindings);
-                GbsBindings.Type = gbsPropertyType.gbsBindings;
-                return true;
+                if (FinishGbsData(m_gbsData, _xdProps))
+                {
+                    try
+                    {
+                        GbsBindings = new gbsPropertiesVENT(m_gbsData);
+                        AssignBindingsPathes(GbsBindings);
+                        GbsBindings.Type = gbsPropertyType.gbsBindings;
+                        return true;
+                    }
+                    catch (Exception ex)
+                    {
+                        object[] a = new object[1];
+                        a[0] = ex.Message;
+                        Debug.Print("SetXdataProperties: {0}", a);
+                        return false;
+                    }
+                }
             }
+
             return false;
         }
     }
