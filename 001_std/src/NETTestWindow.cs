@@ -191,6 +191,8 @@ namespace talveVel
 
         private void OnHandleCreated(System.Object sender, System.EventArgs e)
         {
+            // The browser is initialised once: a recreated handle (docking, undocking) keeps it.
+            HandleCreated -= new System.EventHandler(OnHandleCreated);
             // A null browser folder selects the installed WebView2 runtime. The user data folder
             // is the static path shared by every instance in the process.
             Microsoft.Web.WebView2.Core.CoreWebView2Environment.CreateAsync(null, m_strPitDataPath, null)
