@@ -71,6 +71,11 @@ internal partial class Module1
 	[SecurityCritical]
 	public unsafe static extern void* EncodePointer(void* _Ptr);
 
+	[DllImport("KERNEL32.dll")]
+	[SuppressUnmanagedCodeSecurity]
+	[SecurityCritical]
+	public unsafe static extern int CloseHandle(void* hObject);
+
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
@@ -2045,9 +2050,13 @@ internal partial class Module1
 	internal unsafe static CHandle* MoveHandle(CHandle* self, CHandle* source)
 	{
 		// The source is cleared before the target is written, so exactly one CHandle owns the
-		// handle afterwards.
+		// handle afterwards. A handle the target still owns is closed first.
 		void* handle = (void*)(*(long*)source);
 		*(long*)source = 0L;
+		if (*(long*)self != 0L)
+		{
+			CloseHandle((void*)(*(long*)self));
+		}
 		*(long*)self = (long)handle;
 		return self;
 	}
