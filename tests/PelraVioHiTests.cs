@@ -109,6 +109,24 @@ namespace Tests
         }
 
         [Fact]
+        public void EditSeenOnFocusLossOfTheHiPageBesideAnSiPageIsWrittenBack()
+        {
+            SPITPropertyMaps maps = Palette.Maps("m_mapPropertiesVENT_HI", Palette.Map("KATALOG", "K", "KV", new object[] { 1.5, 2.5 }));
+            maps.m_mapPropertiesVENT_SI = Palette.Map("KATALOG", "K", "KV", 4.5);
+            using (CPelraVioPaletteSet palette = new CPelraVioPaletteSet())
+            {
+                palette.SetProperties(maps, false);
+                PropertyGrid page = Palette.Page(palette, gbsLib.gbsPropertyType.HI);
+
+                page.SelectedGridItem = Palette.Item(page, "Kv");
+                Palette.Item(page, "Kv").PropertyDescriptor.SetValue(page.SelectedObject, 7.5);
+                typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { EventArgs.Empty });
+
+                Assert.Equal(new[] { Palette.Value(7.5) }, Palette.Read(palette, "m_mapPropertiesVENT_HI")["KV"]);
+            }
+        }
+
+        [Fact]
         public void NestedEditOfARadiatorConnectionIsWrittenBack()
         {
             PropertyMap map = Palette.Map("LEIST", new object[] { 100.0, 200.0 }, "MASS", 5.0);

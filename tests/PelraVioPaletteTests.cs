@@ -168,18 +168,19 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(true, "typed")]
-        [InlineData(false, "given")]
-        public void NetNameDialogTakesTheTypedNameOnlyOnOk(bool _fOk, string _strExpected)
+        [InlineData(typeof(TALRERELNetNameForm), true, "typed")]
+        [InlineData(typeof(TALRERELNetNameForm), false, "given")]
+        [InlineData(typeof(pelraVio.TALRERELNetNameForm), true, "typed")]
+        public void NetNameDialogTakesTheTypedNameOnlyOnOk(Type _formType, bool _fOk, string _strExpected)
         {
-            using (TALRERELNetNameForm dialog = new TALRERELNetNameForm("given"))
+            using (Form dialog = (Form)Activator.CreateInstance(_formType, "given"))
             {
                 dialog.Show();
                 dialog.Controls.OfType<TextBox>().Single().Text = "typed";
                 ((Button)(_fOk ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
 
                 Assert.Equal(_fOk ? DialogResult.OK : DialogResult.Cancel, dialog.DialogResult);
-                Assert.Equal(_strExpected, dialog.NetName);
+                Assert.Equal(_strExpected, _formType.GetProperty("NetName").GetValue(dialog));
             }
         }
     }

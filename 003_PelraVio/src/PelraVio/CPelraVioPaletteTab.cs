@@ -746,7 +746,7 @@ namespace PelraVio
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_VERT_STROM_SI).InsDN ? 1 : 0).ToString())));
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsCatalog.ToString())));
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_NAME, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsName.ToString())));
-                    _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_WIDTH, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsWidth.ToString())));
+                    _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_WIDTH, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsWidth?.ToString() ?? "")));
 
                     // The name is parsed with "." as the decimal separator whatever the UI culture
                     // is. "40.5" gives 40.5, and the int cast then truncates it to 40. An empty
@@ -1152,8 +1152,8 @@ namespace PelraVio
         }
 
         /// <summary>
-        /// Reports an edit when focus leaves the grid. The check uses the selected item of
-        /// m_propertyGrid, compared against the recorded value of the grid that sent the event.
+        /// Reports an edit when focus leaves the grid. The selected item of the grid that sent the
+        /// event is compared against the value recorded for that grid.
         /// </summary>
         private void LostFocusEventHandler(object sender, EventArgs e)
         {
@@ -1165,18 +1165,18 @@ namespace PelraVio
             {
                 PropertyGrid grid = FindRegisteredPropertyGrid(sender);
 
-                if (m_propertyGrid.SelectedGridItem != null)
+                if (grid.SelectedGridItem != null)
                 {
                     string strValue = "";
-                    if (m_propertyGrid.SelectedGridItem.Value != null)
-                        strValue = m_propertyGrid.SelectedGridItem.Value.ToString();
+                    if (grid.SelectedGridItem.Value != null)
+                        strValue = grid.SelectedGridItem.Value.ToString();
 
                     // Items whose label contains "Katalog" are reported on every focus loss,
                     // changed or not.
-                    if (m_propertyGrid.SelectedGridItem.Label.Contains("Katalog"))
-                        RaisePropertyValueChangedCallback(m_propertyGrid.SelectedGridItem, grid);
+                    if (grid.SelectedGridItem.Label.Contains("Katalog"))
+                        RaisePropertyValueChangedCallback(grid.SelectedGridItem, grid);
                     else if (strValue != m_smLastGridItemValue[grid])
-                        RaisePropertyValueChangedCallback(m_propertyGrid.SelectedGridItem, grid);
+                        RaisePropertyValueChangedCallback(grid.SelectedGridItem, grid);
 
                     m_smLastGridItemValue[grid] = strValue;
                 }
@@ -1235,8 +1235,8 @@ namespace PelraVio
         /// Rebuilds the palette for a new selection. A page is shown only when exactly one SI map
         /// is non-empty or exactly one HI data wrapper was built, so a selection that mixes several
         /// element types leaves the grids empty. When both conditions hold, the SI and HI pages
-        /// appear side by side, in that order. Exceptions are only written with Debug.Print, which
-        /// is compiled into debug builds only, so release builds swallow them silently.
+        /// appear side by side, in that order. Exceptions are written to the trace, in release builds
+        /// too, and the guard is lowered however the rebuild ends.
         /// </summary>
         public void SetProperties(SPITPropertyMaps _propertyMaps, bool _fCreateDefaultKeys)
         {
@@ -1315,15 +1315,20 @@ namespace PelraVio
                 if (lstBindings.Count == 0)
                     return;
 
-                __PrivateSetPageBindings(lstBindings);
+                if (!__PrivateSetPageBindings(lstBindings))
+                    return;
                 m_fIsSelectedGridItemChanged = false;
                 // Records the value shown after the rebuild, so the first selection change
                 // compares against it and not against a value from the previous selection.
-                m_smLastGridItemValue[m_propertyGrid] = m_propertyGrid.SelectedGridItem.Value.ToString();
+                m_smLastGridItemValue[m_propertyGrid] = m_propertyGrid.SelectedGridItem?.Value?.ToString() ?? string.Empty;
             }
             catch (Exception ex)
             {
-                Debug.Print(string.Format("CPelraVioPaletteTab::SetProperties() - {0}", ex.Message));
+                Trace.WriteLine(string.Format("CPelraVioPaletteTab::SetProperties() - {0}", ex.Message));
+            }
+            finally
+            {
+                m_fIsSelectedGridItemChanged = false;
             }
         }
 

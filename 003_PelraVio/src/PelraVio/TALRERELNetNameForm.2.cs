@@ -118,6 +118,8 @@ namespace pelraVio
 		{
 			// Only OK copies the typed text; Cancel keeps the constructor's name.
 			this.m_strNetName = this.textBox_netName.Text;
+			// Setting the result closes a modal dialog with OK.
+			DialogResult = DialogResult.OK;
 			GC.KeepAlive(this);
 		}
 
