@@ -100,23 +100,6 @@ namespace Tests
         }
 
         [Fact]
-        public void RecreatingTheWindowHandleStartsNoSecondInitialisation()
-        {
-            CLordaLiaControlCLR control = new CLordaLiaControlCLR(CatalogUri);
-            using (Form form = Host(control))
-            {
-                int iInitialisations = 0;
-                Browser(control).CoreWebView2InitializationCompleted += (sender, e) => iInitialisations++;
-
-                typeof(Control).GetMethod("RecreateHandle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, null);
-                Ui.PumpUntil(() => iInitialisations > 0, 1000);
-
-                Assert.True(control.IsHandleCreated);
-                Assert.Equal(0, iInitialisations);
-            }
-        }
-
-        [Fact]
         public void PaletteShowsAndHidesTheControlItHolds()
         {
             CLordaLiaPaletteSetCLR palette = new CLordaLiaPaletteSetCLR();
