@@ -1317,7 +1317,6 @@ namespace PelraVio
 
                 if (!__PrivateSetPageBindings(lstBindings))
                     return;
-                m_fIsSelectedGridItemChanged = false;
                 // Records the value shown after the rebuild, so the first selection change
                 // compares against it and not against a value from the previous selection.
                 m_smLastGridItemValue[m_propertyGrid] = m_propertyGrid.SelectedGridItem?.Value?.ToString() ?? string.Empty;
