@@ -10,26 +10,26 @@ namespace msclr.interop
     }
 
     /// <summary>
-    /// Holds one native pointer and releases it through Module1.aep on both the dispose and the
-    /// finalize path.
+    /// Holds one native pointer and releases it through NativeModule.FreeMemory on both the dispose
+    /// and the finalize path.
     /// </summary>
     class NativePointerHolder : context_node_base, IDisposable
     {
         unsafe void InternalDispose()
         {
-            Module1.aep((void*)_ptr);
+            NativeModule.FreeMemory(_ptr);
             GC.KeepAlive(this);
         }
         unsafe void InternalFinalize()
         {
-            Module1.aep((void*)_ptr);
+            NativeModule.FreeMemory(_ptr);
             GC.KeepAlive(this);
         }
-        unsafe protected virtual void Dispose(bool A_0)
+        unsafe protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                Module1.aep((void*)_ptr);
+                NativeModule.FreeMemory(_ptr);
                 GC.KeepAlive(this);
             }
             else
@@ -57,27 +57,27 @@ namespace msclr.interop
         {
             // The string is copied into unmanaged memory as UTF-16 with a terminating null, and
             // that block is owned by this object until it is disposed.
-            System.IntPtr ip = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(_from_object);
-            _ip = ip;
-            *((void**)_to_object) = _ip.ToPointer();
+            _ip = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(_from_object);
+            *_to_object = (char*)_ip.ToPointer();
             GC.KeepAlive(this);
         }
         void InternalDispose()
         {
-            ajq();
+            FreeString();
         }
         /// <summary>
-        /// Both branches call ajq, so explicit disposal and finalization release the same way.
+        /// Both branches call FreeString, so explicit disposal and finalization release the same
+        /// way.
         /// </summary>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
-                ajq();
+                FreeString();
             }
             else
             {
-                ajq();
+                FreeString();
             }
         }
         public void Dispose() //IDisposable::Dispose
@@ -113,11 +113,11 @@ namespace msclr.interop
                         to_del.Dispose();
                 } while (ienum.MoveNext());
         }
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             // Cleanup only runs on explicit disposal, because the entries may already have been
             // finalized when the finalizer runs.
-            if (A_0)
+            if (disposing)
             {
                 InternalDispose();
             }

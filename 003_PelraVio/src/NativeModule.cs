@@ -5,12 +5,12 @@ using System.Runtime.InteropServices;
 /// The module's native helpers that the managed classes call. Native memory handed out by this
 /// module comes from Marshal.AllocHGlobal / StringToHGlobalUni, so it is released with FreeHGlobal.
 /// </summary>
-static class Module1
+static class NativeModule
 {
     /// <summary>
     /// Frees a native block; null is ignored.
     /// </summary>
-    public static unsafe void aep(void* _ptr)
+    public static unsafe void FreeMemory(void* _ptr)
     {
         if (_ptr != null)
             Marshal.FreeHGlobal((IntPtr)_ptr);
@@ -24,7 +24,7 @@ namespace msclr.interop
         /// <summary>
         /// Frees the copy made by StringToHGlobalUni; a second call finds nothing left to free.
         /// </summary>
-        void ajq()
+        void FreeString()
         {
             if (_ip != IntPtr.Zero)
             {
