@@ -119,7 +119,7 @@ namespace talveVel
     {
         private System.String m_str3DFinditURI;
         private System.String m_str3DFinditPortalURIParam;
-        private System.String m_strLatJsExecResult;
+        private System.String m_strLastJsExecResult;
         private unsafe _PITNativFunc* m_pNATIVEFUNCWRAPPER;
         private Microsoft.Web.WebView2.WinForms.WebView2 m_webView;
 
@@ -130,7 +130,7 @@ namespace talveVel
         {
             m_str3DFinditURI = _str3DFinditURI;
             m_str3DFinditPortalURIParam = "";
-            m_strLatJsExecResult = "";
+            m_strLastJsExecResult = "";
             m_pNATIVEFUNCWRAPPER = null;
             Dock = System.Windows.Forms.DockStyle.Fill;
             AutoScroll = false;
@@ -157,7 +157,7 @@ namespace talveVel
         /// </summary>
         public System.String GetThreeDfinditAPILastExecuteStringResult()
         {
-            return m_strLatJsExecResult;
+            return m_strLastJsExecResult;
         }
 
         public void RefreshPage()
@@ -186,7 +186,7 @@ namespace talveVel
             // WebView2 returns the script result JSON-encoded; a string result therefore keeps its
             // surrounding quotes. If the script task faulted, reading Result throws
             // AggregateException here.
-            m_strLatJsExecResult = _tStrResult.Result;
+            m_strLastJsExecResult = _tStrResult.Result;
         }
 
         private void OnHandleCreated(System.Object sender, System.EventArgs e)
@@ -321,7 +321,7 @@ namespace std
     }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     [System.Serializable]
     internal class ModuleLoadException : System.Exception
@@ -342,7 +342,7 @@ namespace b
     }
 
     [System.Serializable]
-    internal class ModuleLoadExceptionHandlerException : b.ModuleLoadException
+    internal class ModuleLoadExceptionHandlerException : CrtImplementationDetails.ModuleLoadException
     {
         /// <summary>
         /// Placeholders: {0} the exception type, {1} the message, {2} the primary (inner)
@@ -858,7 +858,7 @@ namespace talveVel
     }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
     [System.Runtime.CompilerServices.NativeCppClass]
