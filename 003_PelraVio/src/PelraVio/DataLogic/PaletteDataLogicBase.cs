@@ -58,8 +58,6 @@ namespace PelraVio.DataLogic
                 // setter.
                 m_ttGroups = value;
                 m_ttDict = TransferGroup.MakeDict(value);
-
-                GC.KeepAlive(this);
             }
         }
 
@@ -107,14 +105,11 @@ namespace PelraVio.DataLogic
                         {
                             foreach (string l_strs in l_cSubKeys)
                                 m_dictVarying[l_strs] = _value;
-                            GC.KeepAlive(this);
                             return true;
                         }
                     }
                 }
                 m_dictVarying[_strKey] = _value;
-
-                GC.KeepAlive(this);
                 return true;
             }
             return false;

@@ -28,7 +28,7 @@ namespace PelraVio.DataLogic
             // bindings are built.
             if (DataTransfer.DataTransfer.LoadXdataIntoTsd(m_gbsData, _VaryingDict, _TransferTable, _xdProps) > 0)
             {
-                DataTransfer.DataTransfer_Base.agt(m_gbsData);
+                DataTransfer.DataTransfer_Base.TraceLoadedRecord(m_gbsData);
                 if (FinishGbsData(m_gbsData, _xdProps))
                 {
                     try
@@ -42,9 +42,7 @@ namespace PelraVio.DataLogic
                     }
                     catch (Exception ex)
                     {
-                        object[] a = new object[1];
-                        a[0] = ex.Message;
-                        Debug.Print("SetXdataProperties: {0}", a);
+                        Debug.Print("SetXdataProperties: {0}", ex.Message);
                         // Any failure while creating or assigning bindings yields false, but
                         // GbsBindings may already be set.
                         return false;
@@ -69,9 +67,7 @@ namespace PelraVio.DataLogic
                 }
                 catch (Exception ex)
                 {
-                    object[] a = new object[1];
-                    a[0] = ex.Message;
-                    Debug.Print("get_LAYER_TYP2 {0}", a);
+                    Debug.Print("get_LAYER_TYP2 {0}", ex.Message);
                 }
             }
 

@@ -36,9 +36,7 @@ namespace PelraVio.DataLogic
                     }
                     catch (Exception ex)
                     {
-                        object[] a = new object[1];
-                        a[0] = ex.Message;
-                        Debug.Print("SetXdataProperties: {0}", a);
+                        Debug.Print("SetXdataProperties: {0}", ex.Message);
                         return false;
                     }
                 }

@@ -25,7 +25,7 @@ namespace PelraVio.DataLogic
             // bindings are built.
             if (DataTransfer.DataTransfer.LoadXdataIntoVerbVent(m_gbsData, _VaryingDict, _TransferTable, _xdProps) > 0)
             {
-                DataTransfer.DataTransfer_Base.ags(m_gbsData);
+                DataTransfer.DataTransfer_Base.TraceLoadedRecord(m_gbsData);
                 if (FinishGbsData(m_gbsData, _xdProps))
                 {
                     try
@@ -39,9 +39,7 @@ namespace PelraVio.DataLogic
                     }
                     catch (Exception ex)
                     {
-                        object[] a = new object[1];
-                        a[0] = ex.Message;
-                        Debug.Print("SetXdataProperties: {0}", a);
+                        Debug.Print("SetXdataProperties: {0}", ex.Message);
                         // A failure here yields false, though m_gbsData stays populated.
                         return false;
                     }

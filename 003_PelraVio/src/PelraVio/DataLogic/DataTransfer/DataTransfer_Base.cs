@@ -82,11 +82,11 @@ namespace PelraVio.DataLogic.DataTransfer
 
       //------------------------------------------------------------------------------------------------------
       // Run after a non-empty load, one per record type: they trace the loaded record.
-      public static void agp( gbsDataSONST_MISCH_EX _gbsData ) { TraceRecord( _gbsData ); }
-      public static void agq( gbsDataVERT_VERTEIL_HI _gbsData ) { TraceRecord( _gbsData ); }
-      public static void agr( gbsDataPUM_EX _gbsData ) { TraceRecord( _gbsData ); }
-      public static void ags( gbsDataVERB_VENT _gbsData ) { TraceRecord( _gbsData ); }
-      public static void agt( gbsDataTSD _gbsData ) { TraceRecord( _gbsData ); }
+      public static void TraceLoadedRecord( gbsDataSONST_MISCH_EX _gbsData ) { TraceRecord( _gbsData ); }
+      public static void TraceLoadedRecord( gbsDataVERT_VERTEIL_HI _gbsData ) { TraceRecord( _gbsData ); }
+      public static void TraceLoadedRecord( gbsDataPUM_EX _gbsData ) { TraceRecord( _gbsData ); }
+      public static void TraceLoadedRecord( gbsDataVERB_VENT _gbsData ) { TraceRecord( _gbsData ); }
+      public static void TraceLoadedRecord( gbsDataTSD _gbsData ) { TraceRecord( _gbsData ); }
       //------------------------------------------------------------------------------------------------------
       private static void TraceRecord( object _gbsData )
       {

@@ -53,7 +53,6 @@ namespace PelraVio.DataLogic.Details
             m_strS90VorgPath = String.Empty;
             m_strH60VorgPath = String.Empty;
 
-            m_bIsValid = false;
             m_bIsValid = _PrivateInitPathes();
         }
         bool _PrivateInitPathes()
@@ -78,7 +77,6 @@ namespace PelraVio.DataLogic.Details
                 // check fails.
                 if (File.Exists(m_strS90VorgPath) && File.Exists(m_strH60VorgPath))
                 {
-                    GC.KeepAlive(this);
                     return true;
                 }
             }

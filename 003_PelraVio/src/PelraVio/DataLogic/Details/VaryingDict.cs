@@ -17,7 +17,6 @@ namespace PelraVio.DataLogic.Details
                 bool outValue;
                 if (m_mapVaryingData.TryGetValue(_key, out outValue))
                 {
-                    GC.KeepAlive(this);
                     return outValue;
                 }
                 return false;
@@ -25,14 +24,13 @@ namespace PelraVio.DataLogic.Details
             set
             {
                 m_mapVaryingData[_key] = value;
-                GC.KeepAlive(this);
             }
         }
         /// <summary>
         /// Removes every entry set to false, since those read the same as absent keys. Keys are
         /// collected first because removing while enumerating a dictionary throws.
         /// </summary>
-        public void Chrunch()
+        public void Crunch()
         {
             List<String> deleteKeys = new List<string>();
             foreach (var keyValue in m_mapVaryingData)
@@ -46,12 +44,10 @@ namespace PelraVio.DataLogic.Details
             {
                 m_mapVaryingData.Remove(key);
             }
-            GC.KeepAlive(this);
         }
 
         public VaryingDict()
         {
-            m_mapVaryingData = null;
             m_mapVaryingData = new Dictionary<string, bool>();
         }
     }

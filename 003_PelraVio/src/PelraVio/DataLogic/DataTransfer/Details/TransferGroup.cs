@@ -151,8 +151,7 @@ namespace PelraVio.DataLogic.DataTransfer.Details
 							{
 								if (dict.ContainsKey(pair.Key))
 								{
-									object[] arr = { pair.Key };
-									Debug.Print("MakeDict: duplicated key found  {0}", arr);
+									Debug.Print("MakeDict: duplicated key found  {0}", pair.Key);
 								}
 								// A key already present is logged, then Add throws. The catch
 								// below then returns null for the whole table, not a partial one.
@@ -166,8 +165,7 @@ namespace PelraVio.DataLogic.DataTransfer.Details
 			}
 			catch (Exception ex)
 			{
-				object[] arr = { ex.Message };
-				Debug.Print("MakeDict: {0}", arr);
+				Debug.Print("MakeDict: {0}", ex.Message);
 			}
 			return null;
 		}

@@ -170,9 +170,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 			}
 			catch (Exception ex)
 			{
-				object[] arr = new object[1];
-				arr[0] = ex.Message;
-				Debug.Print("InitializeOutputMap: {0}", arr);
+				Debug.Print("InitializeOutputMap: {0}", ex.Message);
 			}
 			return 0;
 		}

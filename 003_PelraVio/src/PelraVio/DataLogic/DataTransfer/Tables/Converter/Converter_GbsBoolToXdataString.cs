@@ -57,8 +57,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables.Converter
 				catch (Exception ex)
 				{
 					nFlag = 0;
-					object[] arr = { _dynValue.ToString(), ex.Message };
-					Debug.Print("GbsToXdata {0} -> {1}", arr);
+					Debug.Print("GbsToXdata {0} -> {1}", _dynValue.ToString(), ex.Message);
 				}
 				return (nFlag == 0) ? new	Xdata.AttributeValue("0") : new Xdata.AttributeValue("1");
 			}

@@ -103,8 +103,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables.Converter
 				}
 				catch (Exception ex)
 				{
-					object[] arr = { ex.Message };
-					Debug.Print("Try_Bugfix_SolarType: {0}", arr);
+					Debug.Print("Try_Bugfix_SolarType: {0}", ex.Message);
 				}
 
 			}
