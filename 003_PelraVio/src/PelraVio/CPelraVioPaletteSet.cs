@@ -31,7 +31,6 @@ namespace PelraVio
         public void RegisterPropertiesChangedCallback(PropertyValueChangedCallback _propertyValueChangedCallback)
         {
             m_SolarPaletteTab.RegisterPropertiesChangedCallback(_propertyValueChangedCallback);
-            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -46,8 +45,6 @@ namespace PelraVio
             {
                 this.SetColor(child, ref _colorBackGround, ref _colorForeGround, ref _colorBorder);
             }
-
-            GC.KeepAlive(this);
         }
 
         public void SetColor(ref Color _colorBackGround, ref Color _colorForeGround, ref Color _colorBorder)
@@ -68,8 +65,6 @@ namespace PelraVio
         public void ClearProperties()
         {
             m_SolarPaletteTab.ClearProperties();
-
-            GC.KeepAlive(this);
         }
 
         public bool IsVisible()
@@ -94,15 +89,11 @@ namespace PelraVio
         public void SetProperties(NMarshalledTypes.SPITPropertyMaps _propertyMaps, bool _fCreateDefaultKeys)
         {
             m_SolarPaletteTab.SetProperties(_propertyMaps, _fCreateDefaultKeys);
-
-            GC.KeepAlive(this);
         }
 
         public void GetProperties(NMarshalledTypes.SPITPropertyMaps _propertyMaps)
         {
             m_SolarPaletteTab.GetProperties(_propertyMaps);
-
-            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -115,8 +106,6 @@ namespace PelraVio
 
             if (acDoc != null)
                 acDoc.Editor.WriteMessage("(pit_SolarCheckPaletteSetState)\n");
-
-            GC.KeepAlive(this);
         }
 
         protected override void Dispose(bool _fDisposing)

@@ -41,7 +41,6 @@ namespace pelraVio
 				this.InitializeComponent();
 				this.m_strNetName = _strNetName;
 				this.textBox_netName.Text = _strNetName;
-				GC.KeepAlive(this);
 				initialized = true;
 			}
 			finally
@@ -62,7 +61,6 @@ namespace pelraVio
 			{
 				container.Dispose();
 			}
-			GC.KeepAlive(this);
 		}
 
 		private void InitializeComponent()
@@ -120,7 +118,6 @@ namespace pelraVio
 			this.m_strNetName = this.textBox_netName.Text;
 			// Setting the result closes a modal dialog with OK.
 			DialogResult = DialogResult.OK;
-			GC.KeepAlive(this);
 		}
 
 		[HandleProcessCorruptedStateExceptions]

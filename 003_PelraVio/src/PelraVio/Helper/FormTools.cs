@@ -64,8 +64,6 @@ namespace PelraVio.Helper
             }
             //-- this object might have a reference property or field
             Type ground = _dynControl.GetType();
-            FieldInfo[] fld = ground.GetFields();
-            PropertyInfo[] mem = ground.GetProperties();
             // The public Parent property is followed first, and a public Parent field is only
             // tried when that chain yields no grid.
             PropertyInfo pro = ground.GetProperty ("Parent");
@@ -76,9 +74,9 @@ namespace PelraVio.Helper
                {
                   // Recursion climbs until it reaches an exact PropertyGrid or an object with no
                   // Parent; an ownership cycle would keep recursing until the stack overflows.
-                  PropertyGrid miss = FindPropertyGrid (nextParent);
-                  if (miss != null)
-                     return (PropertyGrid) miss;
+                  PropertyGrid parentGrid = FindPropertyGrid (nextParent);
+                  if (parentGrid != null)
+                     return parentGrid;
                }
             }
             FieldInfo par = ground.GetField("Parent");
@@ -89,9 +87,9 @@ namespace PelraVio.Helper
                object objParent = par.GetValue(_dynControl);
                if (objParent != null)
                {
-                  PropertyGrid miss = FindPropertyGrid(objParent);
-                  if (miss != null)
-                     return (PropertyGrid)miss;
+                  PropertyGrid parentGrid = FindPropertyGrid(objParent);
+                  if (parentGrid != null)
+                     return parentGrid;
                }
             }
          }
@@ -119,22 +117,20 @@ namespace PelraVio.Helper
                // Matching is by identity, so a grid outside _gbsGrid is passed over and the climb
                // moves on to its parent.
                if (object.ReferenceEquals(pGrid,sender))
-                  return (PropertyGrid)pGrid;
+                  return pGrid;
             }
 
             //-- this object might have a reference property or field
             Type ground = sender.GetType();
-            FieldInfo[] fld = ground.GetFields();
-            PropertyInfo[] mem = ground.GetProperties();
             PropertyInfo pro = ground.GetProperty("Parent");
             if (pro != null)
             {
                object nextParent = pro.GetValue(sender);
                if (nextParent != null)
                {
-                  PropertyGrid miss = _FindPropertyGrid_OV(nextParent,_gbsGrid);
-                  if (miss != null)
-                     return (PropertyGrid)miss;
+                  PropertyGrid parentGrid = _FindPropertyGrid_OV(nextParent,_gbsGrid);
+                  if (parentGrid != null)
+                     return parentGrid;
                }
             }
             FieldInfo par = ground.GetField("Parent");
@@ -145,9 +141,9 @@ namespace PelraVio.Helper
                object objParent = par.GetValue(sender);
                if (objParent != null)
                {
-                  PropertyGrid miss = _FindPropertyGrid_OV(objParent, _gbsGrid);
-                  if (miss != null)
-                     return (PropertyGrid)miss;
+                  PropertyGrid parentGrid = _FindPropertyGrid_OV(objParent, _gbsGrid);
+                  if (parentGrid != null)
+                     return parentGrid;
                }
             }
          }

@@ -23,7 +23,6 @@ namespace PelraVio.Helper
 
                 if (m_mapStringValues.TryGetValue(_key, out _value))
                 {
-                    GC.KeepAlive(this);
                     return _value;
                 }
                 // A grid with no entry reads as String.Empty.
@@ -39,8 +38,6 @@ namespace PelraVio.Helper
                         String.Format("index not found ({0})", _key == null ? String.Empty : _key.ToString()));
 
                 m_mapStringValues[_key] = value;
-
-                GC.KeepAlive(this);
             }
         }
 
@@ -49,9 +46,6 @@ namespace PelraVio.Helper
 
         public PropertyGridStringMap(bool _bDynFill)
         {
-            m_mapStringValues = null;
-            m_bDynFill = true;
-
             m_bDynFill = _bDynFill;
             m_mapStringValues = new Dictionary<PropertyGrid, string>();
         }

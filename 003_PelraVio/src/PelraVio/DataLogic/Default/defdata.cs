@@ -81,7 +81,6 @@ namespace PelraVio.DataLogic.Default
                     Debug.Print("KATREI_KEY_Default::ReadNormalKey: {0}", ex.Message);
                 }
             }
-            GC.KeepAlive(this);
             return null;
         }
         /// <summary>
@@ -117,7 +116,6 @@ namespace PelraVio.DataLogic.Default
                                 kData.Key = orgKey;
                                 kData.FixDN = bFixDN;
                                 kData.Series = bIsSeries;
-                                GC.KeepAlive(this);
                                 return kData;
                             }
                         }
@@ -128,7 +126,6 @@ namespace PelraVio.DataLogic.Default
                     }
                 }
             }
-            GC.KeepAlive(this);
             return null;
         }
         /// <summary>
@@ -157,7 +154,6 @@ namespace PelraVio.DataLogic.Default
                     Debug.Print("KATREI_KEY_Default::ReadInsulationKey: {0}", ex.Message);
                 }
             }
-            GC.KeepAlive(this);
             return null;
         }
         /// <summary>
