@@ -18,7 +18,7 @@ using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
-using b;
+using CrtImplementationDetails;
 using std;
 
 internal partial class Module1
@@ -144,15 +144,15 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe int CompareString(fs* self, char* text);
+	internal static extern unsafe int CompareString(NativeWideString* self, char* text);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe fs* GetTreeName(TALRERELDolSyntaxTreeWrapper* self, fs* result);
+	internal static extern unsafe NativeWideString* GetTreeName(TALRERELDolSyntaxTreeWrapper* self, NativeWideString* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe fs* GetTreeValue(TALRERELDolSyntaxTreeWrapper* self, fs* result);
+	internal static extern unsafe NativeWideString* GetTreeValue(TALRERELDolSyntaxTreeWrapper* self, NativeWideString* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -185,7 +185,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe fx* ConstructStringWithManager(fx* self, IAtlStringMgr* manager);
+	internal static extern unsafe NativeWideStringBase* ConstructStringWithManager(NativeWideStringBase* self, IAtlStringMgr* manager);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -195,12 +195,12 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe fs* ConstructString(fs* self, char* text);
+	internal static extern unsafe NativeWideString* ConstructString(NativeWideString* self, char* text);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe fs* AssignString(fs* self, char* text);
+	internal static extern unsafe NativeWideString* AssignString(NativeWideString* self, char* text);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -209,7 +209,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool IteratorNameEquals(TALRERELDolSyntaxTreeWrapper.Iterator* self, fs* name);
+	internal static extern unsafe bool IteratorNameEquals(TALRERELDolSyntaxTreeWrapper.Iterator* self, NativeWideString* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -230,20 +230,20 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe fp* GetIteratorSubTree(TALRERELDolSyntaxTreeWrapper.Iterator* self, fp* result);
+	internal static extern unsafe SubTreePtr* GetIteratorSubTree(TALRERELDolSyntaxTreeWrapper.Iterator* self, SubTreePtr* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe fs* GetTreeText(TALRERELDolSyntaxTreeWrapper* self, fs* result);
+	internal static extern unsafe NativeWideString* GetTreeText(TALRERELDolSyntaxTreeWrapper* self, NativeWideString* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe char* GetStringBuffer(fx* self);
+	internal static extern unsafe char* GetStringBuffer(NativeWideStringBase* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void FindInIterator(TALRERELDolSyntaxTreeWrapper.Iterator* self, fs* name);
+	internal static extern unsafe void FindInIterator(TALRERELDolSyntaxTreeWrapper.Iterator* self, NativeWideString* name);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -251,7 +251,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe TALRERELDolSyntaxTreeWrapper* GetChildTree(TALRERELDolSyntaxTreeWrapper* self, TALRERELDolSyntaxTreeWrapper* result, fs* name);
+	internal static extern unsafe TALRERELDolSyntaxTreeWrapper* GetChildTree(TALRERELDolSyntaxTreeWrapper* self, TALRERELDolSyntaxTreeWrapper* result, NativeWideString* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -260,17 +260,17 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe void DestroyStringBase(fx* self);
+	internal static extern unsafe void DestroyStringBase(NativeWideStringBase* self);
 
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe void DestroyString(fs* self);
+	internal static extern unsafe void DestroyString(NativeWideString* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool OpenDolFile(TALRERELDolFileWrapper* self, fs* path);
+	internal static extern unsafe bool OpenDolFile(TALRERELDolFileWrapper* self, NativeWideString* path);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -346,7 +346,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe fs* ConstructEmptyString(fs* self);
+	internal static extern unsafe NativeWideString* ConstructEmptyString(NativeWideString* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -496,106 +496,106 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void DestroyAtlString(yt* self);
+	internal static extern unsafe void DestroyAtlString(NativeAtlString* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe yt* ConstructAtlString(yt* self, char* text);
+	internal static extern unsafe NativeAtlString* ConstructAtlString(NativeAtlString* self, char* text);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe lz* ExtractDouble(lz* self, double* value);
+	internal static extern unsafe NativeInputStream* ExtractDouble(NativeInputStream* self, double* value);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe lz* ExtractInt(lz* self, int* value);
+	internal static extern unsafe NativeInputStream* ExtractInt(NativeInputStream* self, int* value);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe lx* ConstructStream(lx* self, ml* buffer, int mode);
+	internal static extern unsafe NativeStream* ConstructStream(NativeStream* self, NativeWideStreamBuffer* buffer, int mode);
 
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe md* ConstructIos(md* self);
+	internal static extern unsafe NativeIosBase* ConstructIos(NativeIosBase* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe void SetGetArea(ml* self, char* first, char* next, char* last);
+	internal static extern unsafe void SetGetArea(NativeWideStreamBuffer* self, char* first, char* next, char* last);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe char* GetEback(ml* self);
+	internal static extern unsafe char* GetEback(NativeWideStreamBuffer* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void SetPutAreaFull(ml* self, char* first, char* next, char* last);
+	internal static extern unsafe void SetPutAreaFull(NativeWideStreamBuffer* self, char* first, char* next, char* last);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe char* GetPbase(ml* self);
+	internal static extern unsafe char* GetPbase(NativeWideStreamBuffer* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe char* GetPptr(ml* self);
+	internal static extern unsafe char* GetPptr(NativeWideStreamBuffer* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe void SetPutArea(ml* self, char* first, char* last);
+	internal static extern unsafe void SetPutArea(NativeWideStreamBuffer* self, char* first, char* last);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe ml* ConstructStreambuf(ml* self);
+	internal static extern unsafe NativeWideStreamBuffer* ConstructStreambuf(NativeWideStreamBuffer* self);
 
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe void DestroyStream(lx* self);
+	internal static extern unsafe void DestroyStream(NativeStream* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void DestroyStreambuf(ml* self);
+	internal static extern unsafe void DestroyStreambuf(NativeWideStreamBuffer* self);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe char* GetGptr(ml* self);
+	internal static extern unsafe char* GetGptr(NativeWideStreamBuffer* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe void BumpGptr(ml* self, int offset);
+	internal static extern unsafe void BumpGptr(NativeWideStreamBuffer* self, int offset);
 
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe char* GetEgptr(ml* self);
+	internal static extern unsafe char* GetEgptr(NativeWideStreamBuffer* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe char* GetEpptr(ml* self);
+	internal static extern unsafe char* GetEpptr(NativeWideStreamBuffer* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	internal static extern unsafe void DestroyIos(md* self);
+	internal static extern unsafe void DestroyIos(NativeIosBase* self);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe int _LANTETOStringHelper(fs* text, int value);
+	internal static extern unsafe int _LANTETOStringHelper(NativeWideString* text, int value);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1509,7 +1509,7 @@ internal partial class Module1
 		TALRERELExcelRepConsExcel* excel = (TALRERELExcelRepConsExcel*)(*(long*)self);
 		if (excel != null)
 		{
-			cgj(excel);
+			DestroyExcelRepConsExcel(excel);
 			// The helper object is 8 bytes, and its size must match the allocation for sized
 			// delete.
 			delete(excel, 8uL);
@@ -1518,7 +1518,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteExcelRepConsExcel(TALRERELExcelRepConsExcel* self, uint flags)
 	{
-		cgj(self);
+		DestroyExcelRepConsExcel(self);
 		if ((flags & 1) != 0)
 		{
 			delete(self, 8uL);
@@ -1528,33 +1528,33 @@ internal partial class Module1
 
 	internal unsafe static void LoadXml(TALRERELExcelRepCons* self, char* _strXmlFilePath)
 	{
-		// The first field of TALRERELExcelRepCons is the pointer to the bt that holds the handle.
-		// A null path pointer becomes an empty managed string.
-		GetSheetModifier((bt*)(*(long*)self)).LoadXml(new string(_strXmlFilePath));
+		// The first field of TALRERELExcelRepCons is the pointer to the SheetModifierRoot that holds
+		// the handle. A null path pointer becomes an empty managed string.
+		GetSheetModifier((SheetModifierRoot*)(*(long*)self)).LoadXml(new string(_strXmlFilePath));
 	}
 
 	internal unsafe static void LoadDol(TALRERELExcelRepCons* self, char* _strDolFilePath)
 	{
-		GetSheetModifier((bt*)(*(long*)self)).LoadDol(new string(_strDolFilePath));
+		GetSheetModifier((SheetModifierRoot*)(*(long*)self)).LoadDol(new string(_strDolFilePath));
 	}
 
 	internal unsafe static void OpenExcelFile(TALRERELExcelRepCons* self, char* _strExcelFilePath)
 	{
-		GetSheetModifier((bt*)(*(long*)self)).OpenExcelFile(new string(_strExcelFilePath));
+		GetSheetModifier((SheetModifierRoot*)(*(long*)self)).OpenExcelFile(new string(_strExcelFilePath));
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static TALRERELExlRepConsSheetModifier GetSheetModifier(bt* self)
+	internal unsafe static TALRERELExlRepConsSheetModifier GetSheetModifier(SheetModifierRoot* self)
 	{
-		// The first 8 bytes of the bt hold a GCHandle as a raw integer. Target stays null until
-		// SetSheetModifier assigns it, so this cast can return null.
+		// The first 8 bytes of the SheetModifierRoot hold a GCHandle as a raw integer. Target stays
+		// null until SetSheetModifier assigns it, so this cast can return null.
 		IntPtr intPtr = new IntPtr(*(long*)self);
 		GCHandle gCHandle = (GCHandle)intPtr;
 		return (TALRERELExlRepConsSheetModifier)gCHandle.Target;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static TALRERELExlRepConsSheetModifier GetSheetModifierConst(bt* self)
+	internal unsafe static TALRERELExlRepConsSheetModifier GetSheetModifierConst(SheetModifierRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)self);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1563,17 +1563,17 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static bt* SetSheetModifier(bt* self, TALRERELExlRepConsSheetModifier t)
+	internal unsafe static SheetModifierRoot* SetSheetModifier(SheetModifierRoot* self, TALRERELExlRepConsSheetModifier modifier)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)self);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = t;
+		gCHandle.Target = modifier;
 		return self;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeSheetModifierHandle(bt* self)
+	internal unsafe static void FreeSheetModifierHandle(SheetModifierRoot* self)
 	{
 		// Frees the GCHandle and zeroes the slot. A later Get would then build a handle from 0
 		// instead of reusing a freed handle.
@@ -1585,7 +1585,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static bt* AllocSheetModifierHandle(bt* self)
+	internal unsafe static SheetModifierRoot* AllocSheetModifierHandle(SheetModifierRoot* self)
 	{
 		// The handle is allocated with a null target, so a modifier has to be assigned before
 		// LoadXml, LoadDol or OpenExcelFile dereference it.
@@ -1594,17 +1594,17 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static TALRERELExcelRepCons* GetExcelRepConsPtr(bs* self)
+	internal unsafe static TALRERELExcelRepCons* GetExcelRepConsPtr(ExcelRepConsMovedUniquePtr* self)
 	{
 		return (TALRERELExcelRepCons*)(*(long*)self);
 	}
 
-	internal unsafe static bs* MoveUniquePtr(bs* _Arg)
+	internal unsafe static ExcelRepConsMovedUniquePtr* MoveUniquePtr(ExcelRepConsMovedUniquePtr* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void DestroyUniquePtr(bz* self)
+	internal unsafe static void DestroyUniquePtr(ExcelRepConsUniquePtr* self)
 	{
 		// The unique pointer owns the object. A null pointer is allowed and does nothing.
 		TALRERELExcelRepCons* repCons = (TALRERELExcelRepCons*)(*(long*)self);
@@ -1615,13 +1615,13 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static bz* ConstructUniquePtr(bz* self, TALRERELExcelRepCons* _Ptr_)
+	internal unsafe static ExcelRepConsUniquePtr* ConstructUniquePtr(ExcelRepConsUniquePtr* self, TALRERELExcelRepCons* _Ptr_)
 	{
 		*(long*)self = (long)_Ptr_;
 		return self;
 	}
 
-	internal unsafe static TALRERELExcelRepCons* GetUniquePtrValue(bv* self)
+	internal unsafe static TALRERELExcelRepCons* GetUniquePtrValue(ExcelRepConsUniquePtrValue* self)
 	{
 		return (TALRERELExcelRepCons*)(*(long*)self);
 	}
@@ -1636,7 +1636,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void DestroyDefaultDelete(bx* self)
+	internal unsafe static void DestroyDefaultDelete(NativeDefaultDelete* self)
 	{
 	}
 
@@ -1657,7 +1657,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void DestroyStringVal(fc* self)
+	internal unsafe static void DestroyStringVal(WideStringVal* self)
 	{
 	}
 
@@ -1666,36 +1666,36 @@ internal partial class Module1
 		*(ushort*)(void*)_Left = *(ushort*)(void*)_Right;
 	}
 
-	internal unsafe static bw* ForwardAllocator(bw* _Arg)
+	internal unsafe static WideCharAllocator* ForwardAllocator(WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static bw* CopyAllocator(bw* self, bw* _Al)
+	internal unsafe static WideCharAllocator* CopyAllocator(WideCharAllocator* self, WideCharAllocator* _Al)
 	{
 		return self;
 	}
 
-	internal unsafe static void DestroyStringBuffer(fc._Bxty* self)
+	internal unsafe static void DestroyStringBuffer(WideStringVal._Bxty* self)
 	{
 	}
 
-	internal unsafe static void ConstructStringVal(fc* self)
+	internal unsafe static void ConstructStringVal(WideStringVal* self)
 	{
 	}
 
-	internal unsafe static void ConstructCompressedPair(fk* self)
+	internal unsafe static void ConstructCompressedPair(WideCompressedPair* self)
 	{
 	}
 
-	internal unsafe static bw* GetStringAllocator(fk* self)
+	internal unsafe static WideCharAllocator* GetStringAllocator(WideCompressedPair* self)
 	{
-		return (bw*)self;
+		return (WideCharAllocator*)self;
 	}
 
-	internal unsafe static bw* GetAllocatorFromString(bu* self)
+	internal unsafe static WideCharAllocator* GetAllocatorFromString(StdWideString* self)
 	{
-		return (bw*)self;
+		return (WideCharAllocator*)self;
 	}
 
 	internal unsafe static _Fake_proxy_ptr_impl* ConstructFakeProxy(_Fake_proxy_ptr_impl* self, _Fake_allocator* allocator, _Container_base0* container)
@@ -1703,20 +1703,20 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static ulong GetAllocatorMaxSize(bw* allocator)
+	internal unsafe static ulong GetAllocatorMaxSize(WideCharAllocator* allocator)
 	{
 		// Upper limit for the allocation size, given as long.MaxValue.
 		return long.MaxValue;
 	}
 
-	internal unsafe static bw* GetStringAllocatorConst(fk* self)
+	internal unsafe static WideCharAllocator* GetStringAllocatorConst(WideCompressedPair* self)
 	{
-		return (bw*)self;
+		return (WideCharAllocator*)self;
 	}
 
-	internal unsafe static bw* GetAllocatorFromStringConst(bu* self)
+	internal unsafe static WideCharAllocator* GetAllocatorFromStringConst(StdWideString* self)
 	{
-		return (bw*)self;
+		return (WideCharAllocator*)self;
 	}
 
 	internal unsafe static ulong* MaxOf(ulong* _Left, ulong* _Right)
@@ -1755,7 +1755,7 @@ internal partial class Module1
 		return long.MaxValue;
 	}
 
-	internal unsafe static ulong GetStringMaxSize(bu* self)
+	internal unsafe static ulong GetStringMaxSize(StdWideString* self)
 	{
 		// One below long.MaxValue, which keeps a size plus one within the signed range.
 		return 9223372036854775806uL;
@@ -1768,11 +1768,11 @@ internal partial class Module1
 
 	internal unsafe static void* AllocateDefault(ulong _Bytes)
 	{
-		// Requests of 4096 bytes or more take the cjf path. Zero bytes returns null without
-		// allocating. Everything else uses plain new.
+		// Requests of 4096 bytes or more take the AllocateLargeAligned path. Zero bytes returns null
+		// without allocating. Everything else uses plain new.
 		if (_Bytes >= 4096)
 		{
-			return cjf(_Bytes);
+			return AllocateLargeAligned(_Bytes);
 		}
 		if (_Bytes != 0L)
 		{
@@ -1784,19 +1784,19 @@ internal partial class Module1
 	internal static ulong GetWideByteSize(ulong _Count)
 	{
 		// The limit keeps the doubling inside ulong: long.MaxValue × 2 fits. Larger counts go to
-		// cjs.
+		// ThrowBadArrayNewLength.
 		if (_Count > long.MaxValue)
 		{
-			cjs();
+			ThrowBadArrayNewLength();
 		}
 		return _Count * 2;
 	}
 
-	internal unsafe static char* AllocateWideChars(bw* self, ulong _Count)
+	internal unsafe static char* AllocateWideChars(WideCharAllocator* self, ulong _Count)
 	{
 		if (_Count > long.MaxValue)
 		{
-			cjs();
+			ThrowBadArrayNewLength();
 		}
 		// Two bytes per wide char. Example: 3000 chars make 6000 bytes, which takes the
 		// 4096-and-over path, while 100 chars make 200 bytes and use new. A count of 0 returns
@@ -1805,7 +1805,7 @@ internal partial class Module1
 		void* result;
 		if (bytes >= 4096)
 		{
-			result = cjf(bytes);
+			result = AllocateLargeAligned(bytes);
 		}
 		else if (bytes != 0L)
 		{
@@ -1818,12 +1818,12 @@ internal partial class Module1
 		return (char*)result;
 	}
 
-	internal unsafe static char* AllocateForCount(bw* _Al, ulong* _Count)
+	internal unsafe static char* AllocateForCount(WideCharAllocator* _Al, ulong* _Count)
 	{
 		return AllocateWideChars(_Al, (ulong)(*(long*)_Count));
 	}
 
-	internal unsafe static char* AllocateForCapacity(bw* _Al, ulong* _Capacity)
+	internal unsafe static char* AllocateForCapacity(WideCharAllocator* _Al, ulong* _Capacity)
 	{
 		*(long*)_Capacity = *(long*)_Capacity + 1;
 		ulong capacity = (ulong)(*(long*)_Capacity);
@@ -1862,23 +1862,23 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringsEqual(fs* str1, fs* str2)
+	internal unsafe static bool StringsEqual(NativeWideString* str1, NativeWideString* str2)
 	{
 		// Equal only when CompareString returns 0. The second string is passed as its raw buffer.
-		return CompareString(str1, GetStringBuffer((fx*)(void*)str2)) == 0;
+		return CompareString(str1, GetStringBuffer((NativeWideStringBase*)(void*)str2)) == 0;
 	}
 
-	internal unsafe static TALRERELDolSyntaxTreeWrapper* GetSubTreePtr(fp* self)
+	internal unsafe static TALRERELDolSyntaxTreeWrapper* GetSubTreePtr(SubTreePtr* self)
 	{
 		return (TALRERELDolSyntaxTreeWrapper*)(*(long*)self);
 	}
 
-	internal unsafe static fr* ForwardSubTree(fr* _Arg)
+	internal unsafe static ForwardedSubTreePtr* ForwardSubTree(ForwardedSubTreePtr* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static TALRERELDolSyntaxTreeWrapper* GetTreePtr(fu* self)
+	internal unsafe static TALRERELDolSyntaxTreeWrapper* GetTreePtr(SyntaxTreePtr* self)
 	{
 		return (TALRERELDolSyntaxTreeWrapper*)(*(long*)self);
 	}
@@ -1918,7 +1918,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static hm* AssignFacet(hm* self, hm* other)
+	internal unsafe static NativeFacet* AssignFacet(NativeFacet* self, NativeFacet* other)
 	{
 		return self;
 	}
@@ -2081,7 +2081,7 @@ internal partial class Module1
 
 	internal unsafe static void RegisterAtExitCleanup()
 	{
-		_atexit_m(&cph);
+		_atexit_m(&AtExitCleanupCallback);
 	}
 
 	internal unsafe static IAtlStringMgr* GetAtlStringManager(CAtlStringMgr* self)
@@ -2091,7 +2091,7 @@ internal partial class Module1
 
 	internal unsafe static CAtlStringMgrStaticInitializer* ConstructStringMgrInitializer(CAtlStringMgrStaticInitializer* self)
 	{
-		cpp();
+		InitializeStringMgrInstance();
 		return self;
 	}
 
@@ -2102,67 +2102,67 @@ internal partial class Module1
 
 	internal unsafe static void InitializeStringManager()
 	{
-		cpp();
+		InitializeStringMgrInstance();
 	}
 
-	internal unsafe static void DestroyNarrowCompressedPair(mx* self)
+	internal unsafe static void DestroyNarrowCompressedPair(NarrowCompressedPair* self)
 	{
 	}
 
-	internal unsafe static void ConstructNarrowStringVal(na* self)
+	internal unsafe static void ConstructNarrowStringVal(NarrowStringVal* self)
 	{
 	}
 
-	internal unsafe static ng* GetNarrowAllocator(gy* self)
+	internal unsafe static NarrowCharAllocator* GetNarrowAllocator(StdNarrowString* self)
 	{
-		return (ng*)self;
+		return (NarrowCharAllocator*)self;
 	}
 
-	internal unsafe static ng* GetNarrowAllocatorConst(gy* self)
+	internal unsafe static NarrowCharAllocator* GetNarrowAllocatorConst(StdNarrowString* self)
 	{
-		return (ng*)self;
+		return (NarrowCharAllocator*)self;
 	}
 
-	internal unsafe static void DestroyNarrowBuffer(na._Bxty* self)
+	internal unsafe static void DestroyNarrowBuffer(NarrowStringVal._Bxty* self)
 	{
 	}
 
-	internal unsafe static ng* CopyNarrowAllocator(ng* self, ng* _Al)
-	{
-		return self;
-	}
-
-	[SpecialName]
-	internal unsafe static bw* AssignAllocator(bw* self, bw* other)
+	internal unsafe static NarrowCharAllocator* CopyNarrowAllocator(NarrowCharAllocator* self, NarrowCharAllocator* _Al)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ng* AssignNarrowAllocator(ng* self, ng* other)
+	internal unsafe static WideCharAllocator* AssignAllocator(WideCharAllocator* self, WideCharAllocator* other)
 	{
 		return self;
 	}
 
-	internal unsafe static void SwapStringProxy(bu* self, bu* _Right)
+	[SpecialName]
+	internal unsafe static NarrowCharAllocator* AssignNarrowAllocator(NarrowCharAllocator* self, NarrowCharAllocator* other)
+	{
+		return self;
+	}
+
+	internal unsafe static void SwapStringProxy(StdWideString* self, StdWideString* _Right)
 	{
 	}
 
-	internal unsafe static ng* GetNarrowPairAllocator(mx* self)
+	internal unsafe static NarrowCharAllocator* GetNarrowPairAllocator(NarrowCompressedPair* self)
 	{
-		return (ng*)self;
+		return (NarrowCharAllocator*)self;
 	}
 
-	internal unsafe static ng* GetNarrowPairAllocatorConst(mx* self)
+	internal unsafe static NarrowCharAllocator* GetNarrowPairAllocatorConst(NarrowCompressedPair* self)
 	{
-		return (ng*)self;
+		return (NarrowCharAllocator*)self;
 	}
 
-	internal unsafe static void SwapNarrowStringProxy(gy* self, gy* _Right)
+	internal unsafe static void SwapNarrowStringProxy(StdNarrowString* self, StdNarrowString* _Right)
 	{
 	}
 
-	internal unsafe static void DestroyNarrowStringVal(na* self)
+	internal unsafe static void DestroyNarrowStringVal(NarrowStringVal* self)
 	{
 	}
 
@@ -2183,117 +2183,117 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static oi* ConstructTraceCategory1(oi* self, char* pszCategoryName)
+	internal unsafe static TraceCategory1* ConstructTraceCategory1(TraceCategory1* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static ok* ConstructTraceCategory2(ok* self, char* pszCategoryName)
+	internal unsafe static TraceCategory2* ConstructTraceCategory2(TraceCategory2* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static om* ConstructTraceCategory3(om* self, char* pszCategoryName)
+	internal unsafe static TraceCategory3* ConstructTraceCategory3(TraceCategory3* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static op* ConstructTraceCategory4(op* self, char* pszCategoryName)
+	internal unsafe static TraceCategory4* ConstructTraceCategory4(TraceCategory4* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static os* ConstructTraceCategory5(os* self, char* pszCategoryName)
+	internal unsafe static TraceCategory5* ConstructTraceCategory5(TraceCategory5* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static ou* ConstructTraceCategory6(ou* self, char* pszCategoryName)
+	internal unsafe static TraceCategory6* ConstructTraceCategory6(TraceCategory6* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static ow* ConstructTraceCategory7(ow* self, char* pszCategoryName)
+	internal unsafe static TraceCategory7* ConstructTraceCategory7(TraceCategory7* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static oy* ConstructTraceCategory8(oy* self, char* pszCategoryName)
+	internal unsafe static TraceCategory8* ConstructTraceCategory8(TraceCategory8* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pa* ConstructTraceCategory9(pa* self, char* pszCategoryName)
+	internal unsafe static TraceCategory9* ConstructTraceCategory9(TraceCategory9* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pc* ConstructTraceCategory10(pc* self, char* pszCategoryName)
+	internal unsafe static TraceCategory10* ConstructTraceCategory10(TraceCategory10* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pe* ConstructTraceCategory11(pe* self, char* pszCategoryName)
+	internal unsafe static TraceCategory11* ConstructTraceCategory11(TraceCategory11* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pg* ConstructTraceCategory12(pg* self, char* pszCategoryName)
+	internal unsafe static TraceCategory12* ConstructTraceCategory12(TraceCategory12* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pi* ConstructTraceCategory13(pi* self, char* pszCategoryName)
+	internal unsafe static TraceCategory13* ConstructTraceCategory13(TraceCategory13* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pk* ConstructTraceCategory14(pk* self, char* pszCategoryName)
+	internal unsafe static TraceCategory14* ConstructTraceCategory14(TraceCategory14* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pm* ConstructTraceCategory15(pm* self, char* pszCategoryName)
+	internal unsafe static TraceCategory15* ConstructTraceCategory15(TraceCategory15* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static po* ConstructTraceCategory16(po* self, char* pszCategoryName)
+	internal unsafe static TraceCategory16* ConstructTraceCategory16(TraceCategory16* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pq* ConstructTraceCategory17(pq* self, char* pszCategoryName)
+	internal unsafe static TraceCategory17* ConstructTraceCategory17(TraceCategory17* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static ps* ConstructTraceCategory18(ps* self, char* pszCategoryName)
+	internal unsafe static TraceCategory18* ConstructTraceCategory18(TraceCategory18* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pu* ConstructTraceCategory19(pu* self, char* pszCategoryName)
+	internal unsafe static TraceCategory19* ConstructTraceCategory19(TraceCategory19* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static pw* ConstructTraceCategory20(pw* self, char* pszCategoryName)
+	internal unsafe static TraceCategory20* ConstructTraceCategory20(TraceCategory20* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static py* ConstructTraceCategory21(py* self, char* pszCategoryName)
+	internal unsafe static TraceCategory21* ConstructTraceCategory21(TraceCategory21* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static qa* ConstructTraceCategory22(qa* self, char* pszCategoryName)
+	internal unsafe static TraceCategory22* ConstructTraceCategory22(TraceCategory22* self, char* pszCategoryName)
 	{
 		return self;
 	}
 
-	internal unsafe static qc* ConstructTraceCategory23(qc* self, char* pszCategoryName)
+	internal unsafe static TraceCategory23* ConstructTraceCategory23(TraceCategory23* self, char* pszCategoryName)
 	{
 		return self;
 	}
@@ -2328,7 +2328,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static void DestroyAtlStringMgr(kl* self)
+	internal unsafe static void DestroyAtlStringMgr(NativeAtlStringMgr* self)
 	{
 		cqg(self);
 	}
@@ -2351,12 +2351,12 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static bw* ForwardWideAllocator(bw* _Arg)
+	internal unsafe static WideCharAllocator* ForwardWideAllocator(WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static ng* ForwardNarrowAllocator(ng* _Arg)
+	internal unsafe static NarrowCharAllocator* ForwardNarrowAllocator(NarrowCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -2375,7 +2375,7 @@ internal partial class Module1
 		// ulong. A count of 0 returns null.
 		if (_Count > 2305843009213693951L)
 		{
-			cjs();
+			ThrowBadArrayNewLength();
 		}
 		return (ulong*)@new(_Count * 8);
 	}
@@ -2404,51 +2404,51 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static fc* AddressOfStringVal(fc* _Val)
+	internal unsafe static WideStringVal* AddressOfStringVal(WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static fc* AddressOfStringValConst(fc* _Val)
+	internal unsafe static WideStringVal* AddressOfStringValConst(WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static na* AddressOfNarrowStringVal(na* _Val)
+	internal unsafe static NarrowStringVal* AddressOfNarrowStringVal(NarrowStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static na* AddressOfNarrowStringValConst(na* _Val)
+	internal unsafe static NarrowStringVal* AddressOfNarrowStringValConst(NarrowStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static ulong GetNarrowMaxSize(gy* self)
+	internal unsafe static ulong GetNarrowMaxSize(StdNarrowString* self)
 	{
 		return long.MaxValue;
 	}
 
-	internal unsafe static ulong GetNarrowAllocatorMaxSize(ng* allocator)
+	internal unsafe static ulong GetNarrowAllocatorMaxSize(NarrowCharAllocator* allocator)
 	{
 		// The narrow allocator reports the full ulong range, unlike the string limit of
 		// long.MaxValue.
 		return ulong.MaxValue;
 	}
 
-	internal unsafe static ng* ForwardNarrowAllocatorArg(ng* _Arg)
+	internal unsafe static NarrowCharAllocator* ForwardNarrowAllocatorArg(NarrowCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static sbyte* AllocateNarrowForCapacity(ng* _Al, ulong* _Capacity)
+	internal unsafe static sbyte* AllocateNarrowForCapacity(NarrowCharAllocator* _Al, ulong* _Capacity)
 	{
 		*(long*)_Capacity = *(long*)_Capacity + 1;
 		ulong capacity = (ulong)(*(long*)_Capacity);
 		void* result;
 		if (capacity >= 4096)
 		{
-			result = cjf(capacity);
+			result = AllocateLargeAligned(capacity);
 		}
 		else if (capacity != 0L)
 		{
@@ -2472,7 +2472,7 @@ internal partial class Module1
 		// The same 2^61 − 1 limit keeps count × 8 within ulong.
 		if (_Count > 2305843009213693951L)
 		{
-			cjs();
+			ThrowBadArrayNewLength();
 		}
 		return _Count * 8;
 	}
@@ -2502,13 +2502,13 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static sbyte* AllocateNarrowForCount(ng* _Al, ulong* _Count)
+	internal unsafe static sbyte* AllocateNarrowForCount(NarrowCharAllocator* _Al, ulong* _Count)
 	{
 		ulong count = (ulong)(*(long*)_Count);
 		void* result;
 		if (count >= 4096)
 		{
-			result = cjf(count);
+			result = AllocateLargeAligned(count);
 		}
 		else if (count != 0L)
 		{
@@ -2526,12 +2526,12 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static sbyte* AllocateNarrowChars(ng* self, ulong _Count)
+	internal unsafe static sbyte* AllocateNarrowChars(NarrowCharAllocator* self, ulong _Count)
 	{
 		void* result;
 		if (_Count >= 4096)
 		{
-			result = cjf(_Count);
+			result = AllocateLargeAligned(_Count);
 		}
 		else if (_Count != 0L)
 		{
@@ -2597,7 +2597,7 @@ internal partial class Module1
 		return flags;
 	}
 
-	internal unsafe static bw* SelectAllocator(bu* self, bw* allocator)
+	internal unsafe static WideCharAllocator* SelectAllocator(StdWideString* self, WideCharAllocator* allocator)
 	{
 		return allocator;
 	}
@@ -2617,7 +2617,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static yv* AddressOfLocaleData(yv* _Val)
+	internal unsafe static NativeLocaleData* AddressOfLocaleData(NativeLocaleData* _Val)
 	{
 		return _Val;
 	}
@@ -2649,7 +2649,7 @@ internal partial class Module1
 		return ushort.MaxValue;
 	}
 
-	internal unsafe static bw* ReturnAllocator(bw* self)
+	internal unsafe static WideCharAllocator* ReturnAllocator(WideCharAllocator* self)
 	{
 		return self;
 	}
@@ -2666,12 +2666,12 @@ internal partial class Module1
 
 	internal unsafe static void RegisterAtExitStringMgr()
 	{
-		_atexit_m(&cxe);
+		_atexit_m(&AtExitStringMgrCallback);
 	}
 
 	internal unsafe static void InitStringManager()
 	{
-		cpp();
+		InitializeStringMgrInstance();
 	}
 
 	[SecurityCritical]
@@ -2728,7 +2728,7 @@ internal partial class Module1
 	internal static bool NeedsNativeInitialization()
 	{
 		int value;
-		if ((cxp() && !bww) || (cxq() && !bxc && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
+		if ((HasPerProcess() && !DefaultDomainInitializedPerProcess) || (HasNative() && !DefaultDomainInitializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_uninitialized))
 		{
 			value = 1;
 		}
@@ -2786,8 +2786,8 @@ internal partial class Module1
 	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* self)
 	{
 		// The message is set before the step runs, so a failure there reports which stage failed.
-		SetErrorMessage((aal*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		cxt();
+		SetErrorMessage((ErrorMessageRoot*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomainCore();
 	}
 
 	[DebuggerStepThrough]
@@ -2795,7 +2795,7 @@ internal partial class Module1
 	internal unsafe static void InitializeUninitializer(LanguageSupport* self)
 	{
 		// DomainUnload is registered here, so per-domain teardown runs when the domain unloads.
-		SetErrorMessage((aal*)self, "The C++ module failed to load during registration for the unload events.\n");
+		SetErrorMessage((ErrorMessageRoot*)self, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -2808,18 +2808,18 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static int UninitializeDefaultDomain(void* cookie)
 	{
-		// Process-level callbacks run first. The C runtime is shut down with _cexit only if bwz
-		// records that this module started it. The startup state is then reset to uninitialized,
-		// so a later load performs native startup again.
+		// Process-level callbacks run first. The C runtime is shut down with _cexit only if
+		// DefaultDomainStartedCrt records that this module started it. The startup state is then
+		// reset to uninitialized, so a later load performs native startup again.
 		_exit_callback();
-		bww = false;
-		if (bwz)
+		DefaultDomainInitializedPerProcess = false;
+		if (DefaultDomainStartedCrt)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_uninitialized;
-			bwz = false;
+			DefaultDomainStartedCrt = false;
 		}
-		bxc = false;
+		DefaultDomainInitializedNative = false;
 		return 0;
 	}
 
@@ -2834,14 +2834,14 @@ internal partial class Module1
 		// Initialized is nonzero.
 		if (Initialized != 0 && Interlocked.Exchange(ref Uninitialized, 1) == 0)
 		{
-			// bwx counts the app domains that went through InitializeLanguageSupport. Only the
-			// decrement that reaches zero triggers the process-wide step below. The per-domain
-			// exit callbacks run in every case.
-			bool isLast = Interlocked.Decrement(ref bwx) == 0;
+			// InitializedDomainCount counts the app domains that went through
+			// InitializeLanguageSupport. Only the decrement that reaches zero triggers the
+			// process-wide step below. The per-domain exit callbacks run in every case.
+			bool isLast = Interlocked.Decrement(ref InitializedDomainCount) == 0;
 			UninitializeAppDomain();
 			if (isLast)
 			{
-				cyk();
+				UninitializeProcess();
 			}
 		}
 	}
@@ -2855,11 +2855,11 @@ internal partial class Module1
 		// together with the first, so the original cause is not lost.
 		try
 		{
-			bool isLast = Interlocked.Decrement(ref bwx) == 0;
+			bool isLast = Interlocked.Decrement(ref InitializedDomainCount) == 0;
 			UninitializeAppDomain();
 			if (isLast)
 			{
-				cyk();
+				UninitializeProcess();
 			}
 		}
 		catch (Exception nestedException)
@@ -2877,14 +2877,14 @@ internal partial class Module1
 	{
 		// The error-message slot holds a GCHandle whose target starts as null. It has to be freed
 		// by DestroyLanguageSupport.
-		AllocErrorMessageHandle((aal*)self);
+		AllocErrorMessageHandle((ErrorMessageRoot*)self);
 		return self;
 	}
 
 	[SecurityCritical]
 	internal unsafe static void DestroyLanguageSupport(LanguageSupport* self)
 	{
-		FreeErrorMessageHandle((aal*)self);
+		FreeErrorMessageHandle((ErrorMessageRoot*)self);
 	}
 
 	[SecurityCritical]
@@ -2896,7 +2896,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetErrorMessage((aal*)self, "The C++ module failed to load.\n");
+			SetErrorMessage((ErrorMessageRoot*)self, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -2905,14 +2905,15 @@ internal partial class Module1
 			{
 				// The increment runs inside the finally of a constrained region, so a thread abort
 				// cannot split it from setting flag. Because of this, flag is true exactly when
-				// bwx was counted, and the catch blocks undo the count only in that case.
-				Interlocked.Increment(ref bwx);
+				// InitializedDomainCount was counted, and the catch blocks undo the count only in
+				// that case.
+				Interlocked.Increment(ref InitializedDomainCount);
 				flag = true;
 			}
 			// Any exception from here on is caught below. The message most recently stored with
 			// SetErrorMessage becomes the ModuleLoadException text, so each init step stores its
 			// own message before it does its work.
-			cyh(self);
+			InitializeLanguageSupportCore(self);
 		}
 		catch (Exception innerException)
 		{
@@ -2922,7 +2923,7 @@ internal partial class Module1
 			{
 				Cleanup(self, innerException);
 			}
-			ThrowModuleLoadException(GetErrorMessage((aal*)self), innerException);
+			ThrowModuleLoadException(GetErrorMessage((ErrorMessageRoot*)self), innerException);
 		}
 		catch
 		{
@@ -2930,12 +2931,12 @@ internal partial class Module1
 			{
 				Cleanup(self, null);
 			}
-			ThrowModuleLoadException(GetErrorMessage((aal*)self), null);
+			ThrowModuleLoadException(GetErrorMessage((ErrorMessageRoot*)self), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetErrorMessage(aal* self)
+	internal unsafe static string GetErrorMessage(ErrorMessageRoot* self)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)self);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -2944,17 +2945,17 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static aal* SetErrorMessage(aal* self, string t)
+	internal unsafe static ErrorMessageRoot* SetErrorMessage(ErrorMessageRoot* self, string message)
 	{
 		IntPtr intPtr = new IntPtr(*(long*)self);
 		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = t;
+		gCHandle.Target = message;
 		return self;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeErrorMessageHandle(aal* self)
+	internal unsafe static void FreeErrorMessageHandle(ErrorMessageRoot* self)
 	{
 		// Zeroing after Free keeps a later Get from using a stale handle.
 		IntPtr intPtr = new IntPtr(*(long*)self);
@@ -2965,7 +2966,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static aal* AllocErrorMessageHandle(aal* self)
+	internal unsafe static ErrorMessageRoot* AllocErrorMessageHandle(ErrorMessageRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(long*)self = (long)intPtr.ToPointer();
@@ -2993,7 +2994,7 @@ internal partial class Module1
 		// The old raw handle is cleared before the new object is stored, so the raw handle never
 		// points at a replaced lock.
 		AtExitLockHandle = null;
-		cyw(value);
+		StoreAtExitLock(value);
 	}
 
 	[SecurityCritical]
@@ -3002,7 +3003,7 @@ internal partial class Module1
 	internal static bool IsAtExitLockInitialized()
 	{
 		byte value;
-		if (cyx() == null)
+		if (GetAtExitLock() == null)
 		{
 			value = 0;
 		}
@@ -3036,7 +3037,7 @@ internal partial class Module1
 		AtExitLockRefCount--;
 		if (AtExitLockRefCount == 0)
 		{
-			cyy();
+			ReleaseAtExitLock();
 		}
 	}
 
@@ -3044,14 +3045,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterAtExitLock()
 	{
-		Monitor.Enter(cyx());
+		Monitor.Enter(GetAtExitLock());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitAtExitLock()
 	{
-		Monitor.Exit(cyx());
+		Monitor.Exit(GetAtExitLock());
 	}
 
 	[SecurityCritical]
@@ -3113,10 +3114,10 @@ internal partial class Module1
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			// The list base is stored encoded with EncodePointer, so any reader must call
 			// DecodePointer before dereferencing it.
-			byz = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
 			// Begin equal to end means the exit list is empty.
-			bzd = byz;
-			bza = 32uL;
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32uL;
 			result = 1;
 		}
 		return result;
