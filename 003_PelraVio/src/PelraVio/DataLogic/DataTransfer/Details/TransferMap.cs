@@ -25,7 +25,7 @@ namespace PelraVio.DataLogic.DataTransfer.Details
 		{
 			get
 			{
-				int i =  m_map.Count; return i;
+				return m_map.Count;
 			}
 			private set { }
 		}

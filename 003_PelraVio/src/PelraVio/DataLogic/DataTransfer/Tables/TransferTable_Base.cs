@@ -13,7 +13,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 	{
 		private gbsPropertyType	m_kPageType; 
 		private	TransferMap		m_map;
-		private TransferMap		m_map2;
+		private TransferMap		m_reverseMap;
 		private IList<TransferGroup>	m_lstGroups; // of commond to handle complex items
 		//....................................................... 
 		//
@@ -30,9 +30,9 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 		}
 		//....................................................... 
 		//
-		public TransferMap Map2
+		public TransferMap ReverseMap
 		{
-			get { return m_map2; }
+			get { return m_reverseMap; }
 		}
 		//....................................................... 
 		//
@@ -44,21 +44,21 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 #endregion
 		//....................................................... 
 		//
-		public TransferTable_Base(gbsPropertyType _kTradeType)
+		public TransferTable_Base(gbsPropertyType _kPageType)
 		{
 			// Only the two contract page types are kept. Any other type becomes pageUnknown.
-			switch (_kTradeType)
+			switch (_kPageType)
 			{
 				case gbsPropertyType.pageKaufvertrag:
 				case gbsPropertyType.pageWartungsVertrag:
-					m_kPageType	= _kTradeType;
+					m_kPageType	= _kPageType;
 					break;
 				default:
 					m_kPageType = gbsPropertyType.pageUnknown;
 					break;
 			}
 			m_map = new TransferMap();
-			m_map2 = new TransferMap();
+			m_reverseMap = new TransferMap();
 			m_lstGroups = new List<TransferGroup>();
 		}
 
@@ -150,7 +150,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 				// The reverse map may be built only once. A second call throws inside the try, is
 				// logged, and returns 0, so 0 means either nothing was mapped or the map was
 				// already built.
-				if (m_map2.Count > 0)
+				if (m_reverseMap.Count > 0)
 				{
 					throw new NotSupportedException("ReverseMap is already initzialized");
 				}
@@ -159,14 +159,13 @@ namespace PelraVio.DataLogic.DataTransfer.Tables
 					TransferItem item = itItem.Value;
 					if (item != null)
 					{
-						TransferMap map2 = m_map2;
 						// The reverse map is keyed by GbsPropName. Two items sharing a property
-						// name make Add throw, which leaves m_map2 partly filled and the method
-						// returning 0.
-						map2.AddTransferTableEntry(item.GbsPropName, item);
+						// name make Add throw, which leaves m_reverseMap partly filled and the
+						// method returning 0.
+						m_reverseMap.AddTransferTableEntry(item.GbsPropName, item);
 					}
 				}
-				return m_map2.Count;
+				return m_reverseMap.Count;
 			}
 			catch (Exception ex)
 			{

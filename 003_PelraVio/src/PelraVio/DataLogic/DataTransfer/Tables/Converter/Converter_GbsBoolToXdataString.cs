@@ -36,8 +36,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables.Converter
 		{
 			if (_av != null)
 			{
-				bool oValue = _av.AsBool;
-				return oValue;
+				return _av.AsBool;
 			}
 			return null;
 		}

@@ -98,8 +98,7 @@ namespace PelraVio.DataLogic.DataTransfer.Tables.Converter
 					// Convert.ToInt32 accepts numeric types and numeric strings. Anything else
 					// throws, is logged and yields null. An integer outside the named values still
 					// casts and is written back as its number.
-					Leitungsart kArt = (Leitungsart)System.Convert.ToInt32(_dynValue);
-					return kArt;
+					return (Leitungsart)System.Convert.ToInt32(_dynValue);
 				}
 				catch (Exception ex)
 				{
