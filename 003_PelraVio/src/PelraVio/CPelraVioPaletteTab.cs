@@ -561,9 +561,7 @@ namespace PelraVio
             {
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_ROHR_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_TSD_SI.Code)));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_ROHR_REIHE, CreatePropertyList(new CPelraVioAttributeValue((m_props_TSD_SI.Series ? 1 : 0).ToString())));
-                // DN is read through the base type. The cast only changes the result if the
-                // derived type declares its own DN, so keep it.
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_ROHR_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_TSD_SI).DN ? 1 : 0).ToString())));
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_ROHR_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_TSD_SI.DN ? 1 : 0).ToString())));
 
                 if (!IsGridValueVarying("DisplayLength"))
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_L_GEZEICHNET, CreatePropertyList(new CPelraVioAttributeValue(m_props_TSD_SI.DisplayLength)));
@@ -590,7 +588,7 @@ namespace PelraVio
                     {
                         _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_TSD_SI.InsCode)));
                         _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_REIHE, CreatePropertyList(new CPelraVioAttributeValue((m_props_TSD_SI.InsSeries ? 1 : 0).ToString())));
-                        _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_TSD_SI).InsDN ? 1 : 0).ToString())));
+                        _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_TSD_SI.InsDN ? 1 : 0).ToString())));
 
                         if (!IsGridValueVarying("InsTemperature"))
                             _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_THETA_U, CreatePropertyList(new CPelraVioAttributeValue(m_props_TSD_SI.InsTemperature)));
@@ -628,7 +626,7 @@ namespace PelraVio
             {
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.Catalog.ToString())));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.Code)));
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_ENT_SI).DN ? 1 : 0).ToString())));
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_ENT_SI.DN ? 1 : 0).ToString())));
             }
             if (!IsGridValueVarying("MinPressCold"))
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DPMINFL_K, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.MinPressCold)));
@@ -661,10 +659,10 @@ namespace PelraVio
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_BEMERKUNG, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.Comment ?? "")));
 
             // Entries equal to 999 are not written back.
-            if ((int)m_props_ENT_SI.Komfortklasse_6003 != 999)
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KLASSE_SOLL, CreatePropertyList(new CPelraVioAttributeValue(((int)m_props_ENT_SI.Komfortklasse_6003).ToString())));
-            if ((int)m_props_ENT_SI.Ausstosszeit_6003 != 999)
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DURCHFLUSS_BER, CreatePropertyList(new CPelraVioAttributeValue(((int)m_props_ENT_SI.Ausstosszeit_6003).ToString())));
+            if (m_props_ENT_SI.Komfortklasse_6003 != 999)
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KLASSE_SOLL, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.Komfortklasse_6003.ToString())));
+            if (m_props_ENT_SI.Ausstosszeit_6003 != 999)
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DURCHFLUSS_BER, CreatePropertyList(new CPelraVioAttributeValue(m_props_ENT_SI.Ausstosszeit_6003.ToString())));
             if (m_props_ENT_SI.EinzelEnt != gbsLib.enumYesNo.Varying)
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_EINZEL_ENT, CreatePropertyList(new CPelraVioAttributeValue(((int)m_props_ENT_SI.EinzelEnt).ToString())));
         }
@@ -680,7 +678,7 @@ namespace PelraVio
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_VENT_SI.Catalog.ToString())));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_VENT_SI.Code)));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_REIHE, CreatePropertyList(new CPelraVioAttributeValue((m_props_VENT_SI.Series ? 1 : 0).ToString())));
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_VENT_SI).DN ? 1 : 0).ToString())));
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_VENT_SI.DN ? 1 : 0).ToString())));
             }
             if (!IsGridValueVarying("PressIn"))
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DP_VOR, CreatePropertyList(new CPelraVioAttributeValue(m_props_VENT_SI.PressIn)));
@@ -721,7 +719,7 @@ namespace PelraVio
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.Catalog.ToString())));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.Code)));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_REIHE, CreatePropertyList(new CPelraVioAttributeValue((m_props_VERT_STROM_SI.Series ? 1 : 0).ToString())));
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_VERT_STROM_SI).DN ? 1 : 0).ToString())));
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_VERT_STROM_SI.DN ? 1 : 0).ToString())));
                 if (!IsGridValueVarying("DisplayWidth"))
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DN_STROM, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.DisplayWidth)));
             }
@@ -743,7 +741,7 @@ namespace PelraVio
                 else if (m_props_VERT_STROM_SI.InsYesNo == gbsLib.enumYesNo.Yes)
                 {
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsCode ?? "")));
-                    _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_VERT_STROM_SI).InsDN ? 1 : 0).ToString())));
+                    _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_DAEMM_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_VERT_STROM_SI.InsDN ? 1 : 0).ToString())));
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsCatalog.ToString())));
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_NAME, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsName.ToString())));
                     _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_DAEMM_WIDTH, CreatePropertyList(new CPelraVioAttributeValue(m_props_VERT_STROM_SI.InsWidth?.ToString() ?? "")));
@@ -957,7 +955,7 @@ namespace PelraVio
             {
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATALOG, CreatePropertyList(new CPelraVioAttributeValue(m_props_FORM_SI.Catalog.ToString())));
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_KEY, CreatePropertyList(new CPelraVioAttributeValue(m_props_FORM_SI.Code)));
-                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((((gbsLib.gbsProperties)m_props_FORM_SI).DN ? 1 : 0).ToString())));
+                _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_KATREI_FEST, CreatePropertyList(new CPelraVioAttributeValue((m_props_FORM_SI.DN ? 1 : 0).ToString())));
             }
             if (!IsGridValueVarying("Comment"))
                 _dicProperties.Add(CPelraVioGlobals.PIT_SC_ATTRIBUTE_BEMERKUNG, CreatePropertyList(new CPelraVioAttributeValue(m_props_FORM_SI.Comment ?? "")));
@@ -1673,7 +1671,7 @@ namespace PelraVio
             TsdXdataLoader dataWrapper = new TsdXdataLoader(this);
             dataWrapper.SetXdataProperties(xdataProps);
             gbsLib.gbsPropertiesTSD bindings = dataWrapper.GbsBindings as gbsLib.gbsPropertiesTSD;
-            if (bindings != null && ((gbsLib.gbsProperties)bindings).OK)
+            if (bindings != null && bindings.OK)
                 return bindings;
             return null;
         }
@@ -1687,7 +1685,7 @@ namespace PelraVio
             VentDataWrapper dataWrapper = new VentDataWrapper(this);
             dataWrapper.SetXdataProperties(xdataProps);
             gbsLib.gbsPropertiesVENT bindings = dataWrapper.GbsBindings as gbsLib.gbsPropertiesVENT;
-            if (bindings != null && ((gbsLib.gbsProperties)bindings).OK)
+            if (bindings != null && bindings.OK)
                 return bindings;
             return null;
         }
