@@ -21,10 +21,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -39,10 +39,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -55,10 +55,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -71,10 +71,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -87,10 +87,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -103,10 +103,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.MustConvert_XdataToGbs )
          {
-            object? ov = converter.XdataToGbs( _av );
-            if( ov != null )
+            object? value = converter.XdataToGbs( _av );
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -130,10 +130,10 @@ namespace PelraVio.DataLogic.DataTransfer
          // result is false.
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -152,10 +152,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -174,10 +174,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -196,10 +196,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -218,10 +218,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -240,10 +240,10 @@ namespace PelraVio.DataLogic.DataTransfer
          Converter_Base? converter = _item.DataConverter;
          if( converter != null && converter.Has_DefaultVarying )
          {
-            object? ov = converter.DefaultVarying;
-            if( ov != null )
+            object? value = converter.DefaultVarying;
+            if( value != null )
             {
-               _fi.SetValue( _gbsData, ov );
+               _fi.SetValue( _gbsData, value );
                return true;
             }
          }
@@ -929,21 +929,21 @@ namespace PelraVio.DataLogic.DataTransfer
             // parts and returns false without trying the field lookup.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
             // A null outer object means the nested value cannot be read, so the field is left
             // unchanged.
-            if( v1 == null ) return false;
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
          // Last resort: a public field of the bindings object with the exact name.
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
       //------------------------------------------------------------------------------------------------------
       [return: MarshalAs( UnmanagedType.U1 )]
@@ -961,18 +961,18 @@ namespace PelraVio.DataLogic.DataTransfer
             // Paths with more than one dot are rejected.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
-            if( v1 == null ) return false;
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
       //------------------------------------------------------------------------------------------------------
       [return: MarshalAs( UnmanagedType.U1 )]
@@ -990,18 +990,18 @@ namespace PelraVio.DataLogic.DataTransfer
             // Paths with more than one dot are rejected.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
-            if( v1 == null ) return false;
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
       //------------------------------------------------------------------------------------------------------
       [return: MarshalAs( UnmanagedType.U1 )]
@@ -1019,18 +1019,18 @@ namespace PelraVio.DataLogic.DataTransfer
             // Paths with more than one dot are rejected.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
-            if( v1 == null ) return false;
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
       //------------------------------------------------------------------------------------------------------
       [return: MarshalAs( UnmanagedType.U1 )]
@@ -1048,18 +1048,18 @@ namespace PelraVio.DataLogic.DataTransfer
             // Paths with more than one dot are rejected.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
-            if( v1 == null ) return false;
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
       //------------------------------------------------------------------------------------------------------
       [return: MarshalAs( UnmanagedType.U1 )]
@@ -1077,18 +1077,18 @@ namespace PelraVio.DataLogic.DataTransfer
             // Paths with more than one dot are rejected.
             if( key.Length != 2 ) return false;
 
-            PropertyInfo? s1 = _gbsBindings.GetType().GetProperty( key[0] );
-            if( s1 == null ) return false;
+            PropertyInfo? outerProperty = _gbsBindings.GetType().GetProperty( key[0] );
+            if( outerProperty == null ) return false;
 
-            object? v1 = s1.GetValue( _gbsBindings );
-            if( v1 == null ) return false;
+            object? outerValue = outerProperty.GetValue( _gbsBindings );
+            if( outerValue == null ) return false;
 
-            PropertyInfo? t2 = v1.GetType().GetProperty( key[1] );
-            return t2 != null && SetFieldFromNestedProperty( _gbsData, _fi, v1, t2 );
+            PropertyInfo? innerProperty = outerValue.GetType().GetProperty( key[1] );
+            return innerProperty != null && SetFieldFromNestedProperty( _gbsData, _fi, outerValue, innerProperty );
          }
 
-         FieldInfo? src2 = _gbsBindings.GetType().GetField( gbsValueName );
-         return src2 != null && SetFieldFromValue( _gbsData, _fi, src2.GetValue( _gbsBindings ), src2.FieldType );
+         FieldInfo? field = _gbsBindings.GetType().GetField( gbsValueName );
+         return field != null && SetFieldFromValue( _gbsData, _fi, field.GetValue( _gbsBindings ), field.FieldType );
       }
 
       //------------------------------------------------------------------------------------------------------
