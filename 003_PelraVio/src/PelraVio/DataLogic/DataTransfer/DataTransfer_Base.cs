@@ -81,14 +81,8 @@ namespace PelraVio.DataLogic.DataTransfer
       }
 
       //------------------------------------------------------------------------------------------------------
-      // Run after a non-empty load, one per record type: they trace the loaded record.
-      public static void TraceLoadedRecord( gbsDataSONST_MISCH_EX _gbsData ) { TraceRecord( _gbsData ); }
-      public static void TraceLoadedRecord( gbsDataVERT_VERTEIL_HI _gbsData ) { TraceRecord( _gbsData ); }
-      public static void TraceLoadedRecord( gbsDataPUM_EX _gbsData ) { TraceRecord( _gbsData ); }
-      public static void TraceLoadedRecord( gbsDataVERB_VENT _gbsData ) { TraceRecord( _gbsData ); }
-      public static void TraceLoadedRecord( gbsDataTSD _gbsData ) { TraceRecord( _gbsData ); }
-      //------------------------------------------------------------------------------------------------------
-      private static void TraceRecord( object _gbsData )
+      // Run after a non-empty load: traces the loaded record, field by field.
+      public static void TraceLoadedRecord( object _gbsData )
       {
          foreach( FieldInfo fieldInfo in _gbsData.GetType().GetFields() )
             Debug.Print( "{0}.{1} = {2}", _gbsData.GetType().Name, fieldInfo.Name, fieldInfo.GetValue( _gbsData ) );
